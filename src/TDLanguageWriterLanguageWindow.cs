@@ -151,8 +151,8 @@ namespace TDLanguageWriter
 
             MyColumn = new TDColumnControl();
             MyColumn.SelectEvent += Column_SelectEvent;
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.Sortable, MyLanguage[0], null));
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.Sortable, MyLanguage[1], null));
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.SortAble, MyLanguage[0], null));
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.SortAble, MyLanguage[1], null));
             MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None, MyLanguage[2], null));
             int Zoom = TDGlobalSetting.ZoomInt32(20);
             MyColumn.ImageStrip = TDGlobalSetting.ZoomImage(Properties.Resources.ImageLanguageWriterLanguageWindowSmall, Properties.Resources.ImageLanguageWriterLanguageWindowMiddle, Properties.Resources.ImageLanguageWriterLanguageWindowLarge, 20, 20);

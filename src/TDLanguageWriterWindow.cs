@@ -5331,7 +5331,7 @@ namespace TDLanguageWriter
 			{
 				return;
 			}
-			if (FieldType != TDWindowFieldType.Help)
+			if (FieldType != TDWindowFieldType.HelpButton)
 			{
 				return;
 			}
