@@ -90,6 +90,10 @@ namespace TDDraw
             MyMainImageLabel = new ToolStripLabel();
             MyToolStrip.Items.Add(MyMainImageLabel);
 
+            AddCaptionButton("\u00D7", () => FindForm().Close()).Visible = UseClose;
+            AddCaptionButton("\u25A1", () => FindForm().WindowState = FindForm().WindowState == FormWindowState.Maximized ? FormWindowState.Normal : FormWindowState.Maximized).Visible = false;
+            AddCaptionButton("_", () => FindForm().WindowState = FormWindowState.Minimized).Visible = false;
+
             ToolStripButton HelpButton = new ToolStripButton("?");
             HelpButton.Alignment = ToolStripItemAlignment.Right;
             HelpButton.ToolTipText = TDDrawControlLanguage.DrawControlText[TDDrawControlLanguage.DrawControlHelp];
@@ -226,8 +230,20 @@ namespace TDDraw
             MyForm = FindForm();
             MyForm.MaximizeBox = UseButtonMaximum;
             MyForm.MinimizeBox = UseButtonMinimum;
+            MyToolStrip.Items[2].Visible = UseButtonMaximum;
+            MyToolStrip.Items[3].Visible = UseButtonMinimum;
             MyForm.FormClosing += (Sender, Args) => CloseEvent?.Invoke();
             MyForm.Shown += (Sender, Args) => OpenEvent?.Invoke();
+        }
+
+        private ToolStripButton AddCaptionButton(string Text, Action Click)
+        {
+            ToolStripButton Button = new ToolStripButton(Text);
+            Button.Alignment = ToolStripItemAlignment.Right;
+            Button.Click += (Sender, e) => Click();
+            MyToolStrip.Items.Add(Button);
+
+            return Button;
         }
 
         /// <summary>
