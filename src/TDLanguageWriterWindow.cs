@@ -1266,9 +1266,9 @@ namespace TDLanguageWriter
 			XmlAttribute SubItemAttribut = Element.GetAttributeNode("String");
 			if (SubItemAttribut == null)
 			{
-				// An entry without a String attribute gets an unattached attribute object, so
-				// later edits through the row's Attribute do not reach the element.
-				SubItemAttribut = MyXmlDocument.CreateAttribute("String");
+				// An entry without a String attribute gets an empty one, so later edits through
+				// the row's Attribute reach the element.
+				SubItemAttribut = Element.SetAttributeNode("String",String.Empty);
 			}
 			// Text
 			WrongWord = SubItemAttribut.Value;
@@ -2778,6 +2778,7 @@ namespace TDLanguageWriter
 					// Setting an attribute value to null stores an empty string, so the entry
 					// stays but counts as missing.
 					SelectItem.Attribute.Value = null;
+					SelectItem.Text = String.Empty;
 					MyColumnValue.UpdateSubItemText(SelectItem,ColumnValueIndexText,String.Empty);
 				}
 			}
@@ -4724,8 +4725,7 @@ namespace TDLanguageWriter
 				return;
 			}
 			TDLanguageRowItem SelectItem = (TDLanguageRowItem)RowItem;
-			// Only the row flag and its image change here. The Auto attribute in the XML is not
-			// written.
+			// IsAutomatic writes the Auto attribute of the language element; the image follows it.
 			SelectItem.IsAutomatic = !SelectItem.IsAutomatic;
 			SubItem.ImageIndex = SelectItem.IsAutomatic ? 1 : 0;
 		}
@@ -5247,6 +5247,7 @@ namespace TDLanguageWriter
 					{
 						SelectItem.Attribute.Value = Text;
 					}
+					SelectItem.Text = Text;
 					// Zeige an
 					MyColumnValue.UpdateSubItemText(SelectItem,ColumnValueIndexText,Text);
 					// Passe Breite an
