@@ -182,5 +182,82 @@ namespace TDLanguageWriter.Tests
                 Assert.True(Row(Languages, "French").IsAutomatic);
             });
         }
-    }
+    
+        [Fact]
+        public void ClickingRowsListsTheLevelsAndADeselectEmptiesThem()
+        {
+            Ui.Run(() =>
+            {
+                TDLanguageWriterWindow Window = Browse();
+                TDColumnControl Values = Column(Window, "MyColumnValue");
+                Assert.Equal(new[] { "ModOne", "ModTwo" }, Ui.LanguageRows(Column(Window, "MyColumnModule")).Select(Item => Item.Name).OrderBy(Item => Item));
+                Assert.Equal(new[] { "1 Hello Hello", "2 Bye Bye" }, Ui.Rows(Values).Select(Item => Ui.CellText(Item, 0) + " " + Ui.CellText(Item, 1) + " " + Ui.CellText(Item, 3)));
+                TDColumnControl Languages = Column(Window, "MyColumnLanguage");
+                Ui.ClickRow(Languages, Row(Languages, "English"));
+                Assert.Null(Languages.RowSelectItem);
+                Assert.Equal(0, Column(Window, "MyColumnDll").RowCount + Column(Window, "MyColumnModule").RowCount + Values.RowCount);
+            });
+        }
+
+        [Fact]
+        public void AReferenceLanguageShowsItsRowsBesideTheSelectedOnes()
+        {
+            Ui.Run(() =>
+            {
+                TDLanguageWriterWindow Window = Open(Sample);
+                TDColumnControl Languages = Column(Window, "MyColumnLanguage");
+                TDColumnControl References = Column(Window, "MyColumnReference");
+                Ui.ClickRow(Languages, Row(Languages, "German"));
+                Assert.Equal(new[] { "English" }, Ui.LanguageRows(References).Select(Item => Item.Name));
+                Ui.ClickRow(References, Row(References, "English"));
+                TDColumnControl Libraries = Column(Window, "MyColumnDll");
+                Assert.Equal(2, Ui.LanguageRows(Libraries).Count(Item => Item.Name == "LibA"));
+                Ui.ClickRow(Libraries, Row(Libraries, "LibA"));
+                TDColumnControl Modules = Column(Window, "MyColumnModule");
+                Assert.Equal(new[] { "ModOne False", "ModOne True", "ModTwo True" }, Ui.LanguageRows(Modules).Select(Item => Item.Name + " " + Item.IsReference).OrderBy(Item => Item));
+                Ui.ClickRow(Modules, Row(Modules, "ModOne"));
+                Assert.Equal(new[] { "Bye False ", "Bye True Bye", "Hello False Hallo", "Hello True Hello" }, Ui.LanguageRows(Column(Window, "MyColumnValue")).Select(Item => Item.Name + " " + Item.IsReference + " " + Item.Text).OrderBy(Item => Item));
+            });
+        }
+
+        [Fact]
+        public void InvalidAndRepeatedLanguagesAreSkipped()
+        {
+            Ui.Run(() =>
+            {
+                TDLanguageWriterWindow Window = Open("<MultiLanguage><Language ISO=\"en\"><A><B><C String=\"x\"/></B></A></Language><Language ISO=\"en\"/><Language ISO=\"zz-invalid\"/><Language/></MultiLanguage>");
+                Assert.Equal(new[] { "en 1/1/1-0" }, Ui.LanguageRows(Column(Window, "MyColumnLanguage")).Select(Item => Item.Letter + " " + Item.CountString));
+            });
+        }
+
+        [Fact]
+        public void TheNextWindowRestoresSizeSplitterAndLastFolder()
+        {
+            Ui.Run(() =>
+            {
+                TDLanguageWriterWindow Window = Open(Sample);
+                TDWindowUser Form = Ui.Field<TDWindowUser>(Window, "MyWindow");
+                Form.ClientSize = new System.Drawing.Size(900, 700);
+                TDSplitControl Split = Ui.Field<TDSplitControl>(Window, "MySpliteMain");
+                Split.SplitterDistance = Split.Height / 4;
+                Ui.Pump();
+                double Factor = Split.SpliterFactor;
+                Form.Close();
+                Ui.Pump();
+                TDGlobalSetting.SaveValues();
+                TDGlobalSetting.LoadValues();
+                TDLanguageWriterWindow Next = Show();
+                Assert.Equal(new System.Drawing.Size(900, 700), Ui.Field<TDWindowUser>(Next, "MyWindow").ClientSize);
+                Assert.Equal(Factor, Ui.Field<TDSplitControl>(Next, "MySpliteMain").SpliterFactor, 2);
+                string Start = null;
+                Ui.Answer("TDFileThumbnailWindow", Dialog =>
+                {
+                    Start = Ui.Find<System.Windows.Forms.TextBox>(Dialog).First().Text;
+                    Ui.ClickButton(Dialog, "Cancel");
+                });
+                Ui.ClickTool(Ui.Field<TDMainToolItem>(Next, "MyToolOpen"));
+                Assert.Equal(Path.Combine(Ui.Folder, "sample.xml"), Start);
+            });
+        }
+}
 }
