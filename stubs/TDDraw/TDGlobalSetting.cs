@@ -15,7 +15,18 @@ namespace TDDraw
     {
         private static double MyZoom = 0;
 
-        public static string DisplayISOLanguage { get; private set; } = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+        private static string MyDisplayISOLanguage = null;
+
+        /// <summary>
+        /// The UI culture's language unless the settings file names one.
+        /// </summary>
+        public static string DisplayISOLanguage
+        {
+            get
+            {
+                return MyDisplayISOLanguage ?? CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            }
+        }
 
         public static bool ShowWindow { get; private set; }
 
@@ -109,7 +120,7 @@ namespace TDDraw
 
             if (Root.HasAttribute("DisplayISOLanguage"))
             {
-                DisplayISOLanguage = Root.GetAttribute("DisplayISOLanguage");
+                MyDisplayISOLanguage = Root.GetAttribute("DisplayISOLanguage");
             }
 
             ShowWindow = Root.GetAttribute("ShowWindow") == true.ToString();
@@ -142,7 +153,11 @@ namespace TDDraw
         {
             XmlDocument Document = new XmlDocument();
             XmlElement Root = Document.CreateElement("Setting");
-            Root.SetAttribute("DisplayISOLanguage", DisplayISOLanguage);
+            if (MyDisplayISOLanguage != null)
+            {
+                Root.SetAttribute("DisplayISOLanguage", MyDisplayISOLanguage);
+            }
+
             Root.SetAttribute("ShowWindow", ShowWindow.ToString());
             Root.SetAttribute("UseRestart", UseRestart.ToString());
             Document.AppendChild(Root);
