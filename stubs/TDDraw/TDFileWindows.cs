@@ -15,7 +15,7 @@ namespace TDDraw
         public static string[] ShowDialog(TDFileThumbnailAction Action, string StartPath)
         {
             string Start = File.Exists(StartPath) ? Path.GetFullPath(StartPath) : String.Empty;
-            string Folder = Start.Length != 0 ? Path.GetDirectoryName(Start) : Directory.Exists(StartPath) ? Path.GetFullPath(StartPath) : Application.StartupPath;
+            string Folder = StartFolder(StartPath);
 
             using (Form Window = TDDialogForm.CreateForm("TDFileThumbnailWindow", TDFileThumbnailLanguage.FileThumbnailText[TDFileThumbnailLanguage.FileThumbnailTitleOpen]))
             {
@@ -27,19 +27,7 @@ namespace TDDraw
                 Table.SetColumnSpan(FileList, 2);
                 TDDialogForm.AddButtons(Window, Table, 2, DialogResult.OK, DialogResult.Cancel);
                 Window.Controls.Add(Table);
-                try
-                {
-                    string[] Files = Directory.GetFiles(Folder);
-                    Array.Sort(Files, StringComparer.OrdinalIgnoreCase);
-                    foreach (string Entry in Files)
-                    {
-                        FileList.Items.Add(Path.GetFileName(Entry));
-                    }
-                }
-                catch (Exception)
-                {
-                }
-
+                ShowFolder(FileList, Folder);
                 FileList.SelectedIndexChanged += delegate
                 {
                     if (FileList.SelectedItem != null)
@@ -57,8 +45,15 @@ namespace TDDraw
                     {
                         return;
                     }
-                    // A folder is not a file; FileOpen also wants the file to exist.
+                    // A folder is opened in the list; FileOpen also wants the file to exist.
                     string FilePath = Path.Combine(Folder, PathBox.Text.Trim());
+                    if (PathBox.Text.Trim().Length != 0 && Directory.Exists(FilePath))
+                    {
+                        Folder = StartFolder(FilePath);
+                        ShowFolder(FileList, Folder);
+                        PathBox.Text = Folder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                        PathBox.SelectionStart = PathBox.Text.Length;
+                    }
                     Closing.Cancel = PathBox.Text.Trim().Length == 0 || Directory.Exists(FilePath) || (Action == TDFileThumbnailAction.FileOpen && !File.Exists(FilePath));
                 };
 
@@ -67,6 +62,56 @@ namespace TDDraw
                     return null;
                 }
                 return new string[] { Path.GetFullPath(Path.Combine(Folder, PathBox.Text.Trim())) };
+            }
+        }
+
+        /// <summary>
+        /// The folder StartPath names, else the folder it lies in, else the program's folder.
+        /// </summary>
+        private static string StartFolder(string StartPath)
+        {
+            try
+            {
+                string Full = Path.GetFullPath(StartPath);
+                if (Full.Length > Path.GetPathRoot(Full).Length)
+                {
+                    Full = Full.TrimEnd(Path.DirectorySeparatorChar);
+                }
+                return Directory.Exists(Full) ? Full : Directory.Exists(Path.GetDirectoryName(Full)) ? Path.GetDirectoryName(Full) : Application.StartupPath;
+            }
+            catch (Exception)
+            {
+                return Application.StartupPath;
+            }
+        }
+
+        /// <summary>
+        /// Lists the parent folder, the subfolders (ending in the separator) and the files of Folder.
+        /// </summary>
+        private static void ShowFolder(ListBox FileList, string Folder)
+        {
+            FileList.Items.Clear();
+            try
+            {
+                string[] Folders = Directory.GetDirectories(Folder);
+                string[] Files = Directory.GetFiles(Folder);
+                Array.Sort(Folders, StringComparer.OrdinalIgnoreCase);
+                Array.Sort(Files, StringComparer.OrdinalIgnoreCase);
+                if (Directory.GetParent(Folder) != null)
+                {
+                    FileList.Items.Add(".." + Path.DirectorySeparatorChar);
+                }
+                foreach (string Entry in Folders)
+                {
+                    FileList.Items.Add(Path.GetFileName(Entry) + Path.DirectorySeparatorChar);
+                }
+                foreach (string Entry in Files)
+                {
+                    FileList.Items.Add(Path.GetFileName(Entry));
+                }
+            }
+            catch (Exception)
+            {
             }
         }
 
