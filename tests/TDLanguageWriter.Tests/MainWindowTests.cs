@@ -65,7 +65,7 @@ namespace TDLanguageWriter.Tests
         /// <summary>
         /// Runs the built program with the arguments while Body looks at it, then ends it.
         /// </summary>
-        public static void RunProgram(Action<Process> Body, params string[] Arguments)
+        internal static void RunProgram(Action<Process> Body, params string[] Arguments)
         {
             using (Process Program = Ui.Start(Path.GetDirectoryName(new Uri(typeof(TDLanguageWriterWindow).Assembly.CodeBase).LocalPath), Arguments))
             {
