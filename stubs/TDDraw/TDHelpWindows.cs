@@ -16,7 +16,7 @@ namespace TDDraw
         /// </summary>
         public static void ShowDialog(string Product, string FileName, IWin32Window Owner = null)
         {
-            string FilePath = Path.Combine(Application.StartupPath, FileName);
+            string FilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, FileName);
             string Text = File.Exists(FilePath) ? File.ReadAllText(FilePath) : String.Format(TDDrawControlLanguage.DrawControlText[TDDrawControlLanguage.DrawControlNotFound], FilePath);
             TDTextWindow.Show("TDHelpReaderWindow", Product, Text, TDDrawControlLanguage.DrawControlButtonClose, Owner);
         }
