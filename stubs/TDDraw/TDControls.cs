@@ -192,7 +192,7 @@ namespace TDDraw
             this.Visible = Visible;
             this.Checked = Checked;
             this.Text = Text;
-            Size = PreferredSize + new Size(TDGlobalSetting.ZoomInt32(4), TDGlobalSetting.ZoomInt32(4));
+            Size = new Size(TextRenderer.MeasureText(Text, Font).Width + TDGlobalSetting.ZoomInt32(24), PreferredSize.Height + TDGlobalSetting.ZoomInt32(4));
             TDToolTip.Set(this, TipText);
         }
 
