@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -27,11 +28,12 @@ namespace TDLanguageWriter.Tests
         }
 
         /// <summary>
-        /// Acts on the settings or language dialog: the visible TDWindowUser other than the main window.
+        /// Clicks the tool and acts on the dialog it opens: the visible TDWindowUser other than the main window.
         /// </summary>
-        private static void OnDialog(TDLanguageWriterWindow Window, Action<Form> Act)
+        private static void WithDialog(TDLanguageWriterWindow Window, string Tool, Action<Form> Act)
         {
             Form Main = Ui.Field<TDWindowUser>(Window, "MyWindow");
+            Exception Error = new Exception("the dialog did not open");
             System.Windows.Forms.Timer Timer = new System.Windows.Forms.Timer();
             Timer.Interval = 50;
             Timer.Tick += (Sender, e) =>
@@ -41,10 +43,27 @@ namespace TDLanguageWriter.Tests
                 if (Dialog != null)
                 {
                     Timer.Dispose();
-                    Act(Dialog);
+
+                    try
+                    {
+                        Error = null;
+                        Act(Dialog);
+                    }
+                    catch (Exception Exception)
+                    {
+                        Error = Exception;
+                        Dialog.Close();
+                    }
                 }
             };
             Timer.Start();
+            Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, Tool));
+            Timer.Dispose();
+
+            if (Error != null)
+            {
+                ExceptionDispatchInfo.Capture(Error).Throw();
+            }
         }
 
         [Fact]
@@ -53,7 +72,7 @@ namespace TDLanguageWriter.Tests
             Ui.Run(() =>
             {
                 TDLanguageWriterWindow Window = MainWindowTests.Browse();
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolSetting", Dialog =>
                 {
                     List<TDValueControl> Values = Ui.Find<TDValueControl>(Dialog).ToList();
                     TDButtonControl Apply = Control<TDButtonControl>(Dialog, "Apply");
@@ -65,16 +84,14 @@ namespace TDLanguageWriter.Tests
                     Assert.True(Apply.Enabled);
                     Apply.PerformClick();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolSetting"));
                 string Wrapped = "<<Hello>>" + Environment.NewLine + "<<Bye>>";
                 Assert.Equal(Wrapped, CopyText(Window));
 
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolSetting", Dialog =>
                 {
                     Edit(Ui.Find<TDValueControl>(Dialog).First(), "[");
                     Control<TDButtonControl>(Dialog, "Cancel").PerformClick();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolSetting"));
                 Assert.Equal(Wrapped, CopyText(Window));
 
                 Ui.Field<TDWindowUser>(Window, "MyWindow").Close();
@@ -93,7 +110,7 @@ namespace TDLanguageWriter.Tests
             Ui.Run(() =>
             {
                 TDLanguageWriterWindow Window = MainWindowTests.Show();
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolSetting", Dialog =>
                 {
                     Assert.Equal("MultiLanguage=Save", Ui.Find<TDValueControl>(Dialog).Last().Text);
                     Ui.AnswerFile("TDFileThumbnailWindow", Exe);
@@ -109,7 +126,6 @@ namespace TDLanguageWriter.Tests
 
                     Control<TDButtonControl>(Dialog, "Apply").PerformClick();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolSetting"));
                 Assert.Equal("old", File.ReadAllText(Path.Combine(Folder, "MultiLanguage Backup(1).xml")));
                 Assert.Equal("older", File.ReadAllText(Path.Combine(Folder, "MultiLanguage Backup.xml")));
                 Assert.Equal(new[] { "de", "en" }, Ui.LanguageRows(MainWindowTests.Column(Window, "MyColumnLanguage")).Select(Item => Item.Letter).OrderBy(Item => Item));
@@ -126,7 +142,7 @@ namespace TDLanguageWriter.Tests
             Ui.Run(() =>
             {
                 TDLanguageWriterWindow Window = MainWindowTests.Show();
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolSetting", Dialog =>
                 {
                     Ui.AnswerFile("TDFileThumbnailWindow", Exe);
                     Ui.AnswerButton("TDMessageLineWindow", "Cancel");
@@ -135,7 +151,6 @@ namespace TDLanguageWriter.Tests
                     Assert.False(Control<TDButtonControl>(Dialog, "Apply").Enabled);
                     Control<TDButtonControl>(Dialog, "Cancel").PerformClick();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolSetting"));
                 Thread.Sleep(1000);
                 Assert.Equal("old", File.ReadAllText(Path.Combine(Folder, "MultiLanguage.xml")));
                 Assert.Single(Directory.GetFiles(Folder, "MultiLanguage*"));
@@ -151,7 +166,7 @@ namespace TDLanguageWriter.Tests
                 Process.Start("chmod", "+x \"" + Script + "\"").WaitForExit();
                 List<string> Lines = new List<string>();
                 TDLanguageWriterWindow Window = MainWindowTests.Show();
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolSetting", Dialog =>
                 {
                     Ui.AnswerFile("TDFileThumbnailWindow", Script);
                     Ui.Answer("TDMessageLineWindow", Error =>
@@ -163,7 +178,6 @@ namespace TDLanguageWriter.Tests
                     Assert.False(Ui.Find<TDCheckedControl>(Dialog).Single().Enabled);
                     Control<TDButtonControl>(Dialog, "Cancel").PerformClick();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolSetting"));
                 Assert.Contains(Lines, Item => Item.Contains(Path.Combine(Ui.Folder, "MultiLanguage.xml")));
             });
         }
@@ -174,14 +188,13 @@ namespace TDLanguageWriter.Tests
             Ui.Run(() =>
             {
                 TDLanguageWriterWindow Window = MainWindowTests.Open(MainWindowTests.Sample);
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolLanguageChoose", Dialog =>
                 {
                     TDColumnControl Column = Ui.Find<TDColumnControl>(Dialog).Single();
                     List<string> Letters = Ui.Rows(Column).Select(Item => Ui.CellText(Item, 1)).ToList();
                     Assert.Empty(Letters.Intersect(new[] { "de", "en", "fr" }));
                     Ui.ClickRow(Column, Ui.Rows(Column)[Letters.IndexOf("af")]);
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolLanguageChoose"));
                 Assert.False(MainWindowTests.Row(MainWindowTests.Column(Window, "MyColumnLanguage"), "Afrikaans").IsAutomatic);
                 XmlElement Added = (XmlElement)Ui.Field<XmlDocument>(Window, "MyXmlDocument").SelectSingleNode("/MultiLanguage/Language[@ISO='af']");
                 Assert.Equal("False", Added.GetAttribute("Auto"));
@@ -195,7 +208,7 @@ namespace TDLanguageWriter.Tests
             Ui.Run(() =>
             {
                 TDLanguageWriterWindow Window = MainWindowTests.Open(MainWindowTests.Sample);
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolLanguageChoose", Dialog =>
                 {
                     Ui.Find<ToolStrip>(Dialog).First().Items.OfType<ToolStripButton>().First(Item => Item.Text == "Default").PerformClick();
                     TDColumnControl Column = Ui.Find<TDColumnControl>(Dialog).Single();
@@ -204,7 +217,6 @@ namespace TDLanguageWriter.Tests
                     Assert.Equal(new[] { "en" }, Ui.Rows(Column).Where(Item => ((List<TDRowSubItem>)List.GetValue(Item))[2].ImageIndex == 1).Select(Item => Ui.CellText(Item, 1)));
                     Ui.ClickRow(Column, Ui.Rows(Column).First(Item => Ui.CellText(Item, 1) == "de"));
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolLanguageChoose"));
                 Assert.Equal("de", Ui.Field<XmlDocument>(Window, "MyXmlDocument").DocumentElement.GetAttribute("Default"));
             });
         }
@@ -219,21 +231,19 @@ namespace TDLanguageWriter.Tests
                 AnswerHelp(Shown);
                 ClickHelp(Ui.Field<TDWindowUser>(Window, "MyWindow"));
 
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolSetting", Dialog =>
                 {
                     AnswerHelp(Shown);
                     ClickHelp(Dialog);
                     Control<TDButtonControl>(Dialog, "Cancel").PerformClick();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolSetting"));
 
-                OnDialog(Window, Dialog =>
+                WithDialog(Window, "MyToolLanguageChoose", Dialog =>
                 {
                     AnswerHelp(Shown);
                     ClickHelp(Dialog);
                     Dialog.Close();
                 });
-                Ui.ClickTool(Ui.Field<TDMainToolItem>(Window, "MyToolLanguageChoose"));
 
                 string Help = File.ReadAllText(Path.Combine(ExeFolder, "LanguageWriter.tdhr")).Replace("\r\n", "\n").Replace("\n", "\r\n");
                 Assert.Contains("Copy text", Help);
