@@ -280,7 +280,7 @@ namespace TDLanguageWriter.Tests
             Run(Exe, Program => Assert.True(Program.WaitForExit(30000)), null, "MultiLanguage=Save");
             File.WriteAllText(Saved, File.ReadAllText(Saved).Replace("\"Sprachenbearbeitung\"", "\"Sprachen aus der Datei\""));
 
-            Run(Exe, Program => Assert.NotNull(WaitWindow("Sprachen aus der Datei")), null, "MultiLanguage=de");
+            Run(Exe, Program => Assert.NotNull(MainWindowTests.WaitWindow("Sprachen aus der Datei")), null, "MultiLanguage=de");
         }
 
         [Fact]
@@ -288,7 +288,7 @@ namespace TDLanguageWriter.Tests
         {
             Run(Path.Combine(ExeFolder, "TDLanguageWriter.exe"), Program =>
             {
-                string Id = WaitWindow("TDLanguageWriter");
+                string Id = MainWindowTests.WaitWindow("TDLanguageWriter");
                 Assert.NotNull(Id);
                 Assert.False(Program.HasExited);
                 PressReturn(Id);
@@ -305,12 +305,12 @@ namespace TDLanguageWriter.Tests
 
             Run(Path.Combine(ExeFolder, "TDLanguageWriter.exe"), Program =>
             {
-                string Id = WaitWindow("TDLanguageWriter");
+                string Id = MainWindowTests.WaitWindow("TDLanguageWriter");
                 Assert.NotNull(Id);
-                Assert.NotNull(WaitWindow("Language editor"));
+                Assert.NotNull(MainWindowTests.WaitWindow("Language editor"));
                 PressReturn(Id);
                 Thread.Sleep(1000);
-                Assert.Empty(Xdotool("search --onlyvisible --name \"^TDLanguageWriter$\"").Trim());
+                Assert.Empty(MainWindowTests.Xdotool("search --onlyvisible --name \"^TDLanguageWriter$\"").Trim());
                 Assert.False(Program.HasExited);
             }, Config, "MultiLanguage=en");
         }
@@ -365,67 +365,13 @@ namespace TDLanguageWriter.Tests
 
         private static void Run(string Exe, Action<Process> Body, string ConfigHome, params string[] Arguments)
         {
-            ProcessStartInfo Info = new ProcessStartInfo("mono", "\"" + Exe + "\" " + string.Join(" ", Arguments));
-            Info.UseShellExecute = false;
-            Info.WorkingDirectory = Path.GetDirectoryName(Exe);
-
-            if (ConfigHome != null)
-            {
-                Info.EnvironmentVariables["XDG_CONFIG_HOME"] = ConfigHome;
-            }
-
-            using (Process Program = Process.Start(Info))
-            {
-                try
-                {
-                    Body(Program);
-                }
-                finally
-                {
-                    if (!Program.HasExited)
-                    {
-                        Program.Kill();
-                    }
-                }
-            }
-        }
-
-        private static string Xdotool(string Arguments)
-        {
-            ProcessStartInfo Info = new ProcessStartInfo("xdotool", Arguments);
-            Info.UseShellExecute = false;
-            Info.RedirectStandardOutput = true;
-
-            using (Process Tool = Process.Start(Info))
-            {
-                string Output = Tool.StandardOutput.ReadToEnd();
-                Tool.WaitForExit();
-
-                return Output;
-            }
-        }
-
-        private static string WaitWindow(string Name)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                string Id = Xdotool("search --onlyvisible --name \"^" + Name + "$\"").Split('\n')[0].Trim();
-
-                if (Id != string.Empty)
-                {
-                    return Id;
-                }
-
-                Thread.Sleep(100);
-            }
-
-            return null;
+            Ui.RunProgram(Path.GetDirectoryName(Exe), ConfigHome, Body, Arguments);
         }
 
         private static void PressReturn(string Id)
         {
-            Xdotool("windowfocus --sync " + Id);
-            Xdotool("key Return");
+            MainWindowTests.Xdotool("windowfocus --sync " + Id);
+            MainWindowTests.Xdotool("key Return");
         }
     }
 }

@@ -62,28 +62,12 @@ namespace TDLanguageWriter.Tests
             return Window;
         }
 
-        /// <summary>
-        /// Runs the built program with the arguments while Body looks at it, then ends it.
-        /// </summary>
         internal static void RunProgram(Action<Process> Body, params string[] Arguments)
         {
-            using (Process Program = Ui.Start(Path.GetDirectoryName(new Uri(typeof(TDLanguageWriterWindow).Assembly.CodeBase).LocalPath), Arguments))
-            {
-                try
-                {
-                    Body(Program);
-                }
-                finally
-                {
-                    if (!Program.HasExited)
-                    {
-                        Program.Kill();
-                    }
-                }
-            }
+            Ui.RunProgram(Path.GetDirectoryName(new Uri(typeof(TDLanguageWriterWindow).Assembly.CodeBase).LocalPath), null, Body, Arguments);
         }
 
-        private static string WaitWindow(string Name)
+        internal static string WaitWindow(string Name)
         {
             for (int i = 0; i < 100; i++)
             {
@@ -100,7 +84,7 @@ namespace TDLanguageWriter.Tests
             return null;
         }
 
-        private static string Xdotool(string Arguments)
+        internal static string Xdotool(string Arguments)
         {
             ProcessStartInfo Info = new ProcessStartInfo("xdotool", Arguments);
             Info.UseShellExecute = false;

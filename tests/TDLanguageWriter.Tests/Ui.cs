@@ -220,16 +220,34 @@ namespace TDLanguageWriter.Tests
         }
 
         /// <summary>
-        /// Runs the built program with the arguments and returns it running.
+        /// Runs the program of the folder with the arguments while Body looks at it, then ends it.
         /// </summary>
-        public static Process Start(string Folder, params string[] Arguments)
+        public static void RunProgram(string Folder, string ConfigHome, Action<Process> Body, params string[] Arguments)
         {
             string Exe = Path.Combine(Folder, "TDLanguageWriter.exe");
             ProcessStartInfo Info = new ProcessStartInfo("mono", "\"" + Exe + "\" " + string.Join(" ", Arguments.Select(Item => "\"" + Item + "\"")));
             Info.UseShellExecute = false;
             Info.WorkingDirectory = Folder;
 
-            return Process.Start(Info);
+            if (ConfigHome != null)
+            {
+                Info.EnvironmentVariables["XDG_CONFIG_HOME"] = ConfigHome;
+            }
+
+            using (Process Program = Process.Start(Info))
+            {
+                try
+                {
+                    Body(Program);
+                }
+                finally
+                {
+                    if (!Program.HasExited)
+                    {
+                        Program.Kill();
+                    }
+                }
+            }
         }
 
         private static void Timer_Tick(object Sender, EventArgs e)
