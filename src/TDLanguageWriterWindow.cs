@@ -1268,7 +1268,7 @@ namespace TDLanguageWriter
 			{
 				// An entry without a String attribute gets an unattached attribute object, so
 				// later edits through the row's Attribute do not reach the element.
-				SubItemAttribut = MyXmlDocument.CreateAttribute("String");
+				SubItemAttribut = Element.SetAttributeNode("String", String.Empty);
 			}
 			// Text
 			WrongWord = SubItemAttribut.Value;
@@ -2778,6 +2778,7 @@ namespace TDLanguageWriter
 					// Setting an attribute value to null stores an empty string, so the entry
 					// stays but counts as missing.
 					SelectItem.Attribute.Value = null;
+					SelectItem.Text = String.Empty;
 					MyColumnValue.UpdateSubItemText(SelectItem,ColumnValueIndexText,String.Empty);
 				}
 			}
@@ -5247,6 +5248,7 @@ namespace TDLanguageWriter
 					{
 						SelectItem.Attribute.Value = Text;
 					}
+					SelectItem.Text = Text;
 					// Zeige an
 					MyColumnValue.UpdateSubItemText(SelectItem,ColumnValueIndexText,Text);
 					// Passe Breite an
