@@ -1,6 +1,7 @@
 // Stand-in for the author's UI toolkit, written on Windows Forms: the window and its device.
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace TDDraw
@@ -134,6 +135,7 @@ namespace TDDraw
                 {
                     MyClipboardTimer?.Dispose();
                     MyClipboardTimer = null;
+                    MyWindow.Activated -= ClipboardTimer_Tick;
                     return;
                 }
 
@@ -142,6 +144,7 @@ namespace TDDraw
                 MyClipboardTimer.Tick += ClipboardTimer_Tick;
                 MyClipboardTimer.Start();
                 MyWindow.Activated += ClipboardTimer_Tick;
+                MyWindow.FormClosed += Window_FormClosed;
             }
         }
 
@@ -171,6 +174,11 @@ namespace TDDraw
             MyWindow.Close();
         }
 
+        private void Window_FormClosed(object Sender, FormClosedEventArgs e)
+        {
+            UseClipboardViewer = false;
+        }
+
         private void ClipboardTimer_Tick(object Sender, EventArgs e)
         {
             string State;
@@ -178,6 +186,7 @@ namespace TDDraw
             try
             {
                 IDataObject Data = Clipboard.GetDataObject();
+                RewindStreams(Data);
                 State = Data == null ? string.Empty : string.Join("|", Data.GetFormats()) + "|" + Clipboard.GetText();
             }
             catch (Exception)
@@ -191,6 +200,36 @@ namespace TDDraw
             {
                 MyClipboardState = State;
                 Frame.RaiseClipboardEvent();
+            }
+        }
+
+        /// <summary>
+        /// Mono's clipboard hands a stream back at the position it had when copied; Windows reads it
+        /// from its start. Streams not at their start are put back on the clipboard from their start.
+        /// </summary>
+        private static void RewindStreams(IDataObject Data)
+        {
+            if (Data == null)
+            {
+                return;
+            }
+
+            bool Rewind = false;
+
+            foreach (string Format in Data.GetFormats(false))
+            {
+                Stream Item = Data.GetData(Format, false) as Stream;
+
+                if (Item != null && Item.CanSeek && Item.Position != 0)
+                {
+                    Item.Position = 0;
+                    Rewind = true;
+                }
+            }
+
+            if (Rewind)
+            {
+                Clipboard.SetDataObject(Data, false);
             }
         }
     }
