@@ -100,8 +100,11 @@ namespace TDLanguageWriter.Tests
             Ui.ClickCell(Values, Ui.Rows(Values).IndexOf(MainWindowTests.Row(Values, Name)), 3);
             TextBox Box = Values.Controls.OfType<TextBox>().Single();
             Box.Text = Text;
-            Ui.Invoke(Box, "OnKeyDown", new KeyEventArgs(Key));
-            Ui.Pump();
+            if (Key != Keys.None)
+            {
+                Ui.Invoke(Box, "OnKeyDown", new KeyEventArgs(Key));
+                Ui.Pump();
+            }
         }
 
         /// <summary>
@@ -159,8 +162,9 @@ namespace TDLanguageWriter.Tests
                 Ui.ClickTool(Tool(Window, "GroupValue"));
                 Ui.ClickTool(Tool(Window, "CopyText"));
                 Assert.Equal("Moin" + Environment.NewLine + "Tschuess", Clipboard.GetText());
+                Edit(Window, "Bye", "Ciao", Keys.None);
                 XmlDocument Document = Save(Window);
-                Assert.Equal("Moin Tschuess", Text(Document, "de/LibA/ModOne/Hello") + " " + Text(Document, "de/LibA/ModOne/Bye"));
+                Assert.Equal("Moin Ciao", Text(Document, "de/LibA/ModOne/Hello") + " " + Text(Document, "de/LibA/ModOne/Bye"));
             });
         }
 
