@@ -776,8 +776,8 @@ namespace TDLanguageWriter
 			MyMainControl.AddToolEmpty();
 			MyToolLanguageChoose = MyMainControl.AddToolImageButton(true,false,Symbol_LanguageChoose,Symbol_LanguageChoose,MyLanguage[44]);
 			MyToolReferenceHide = MyMainControl.AddToolImageButton(true,true,Symbol_ReferenceHide,Symbol_ReferenceHide,MyLanguage[Symbol_InsertText]);
-			MyToolDelete = MyMainControl.AddToolImageButton(true,false,Symbol_Delete,Symbol_Delete,MyLanguage[9]);
-			MyToolRemove = MyMainControl.AddToolImageButton(true,false,Symbol_Remove,Symbol_Remove,MyLanguage[8]);
+			MyToolDelete = MyMainControl.AddToolImageButton(true,false,Symbol_Delete,Symbol_Delete,MyLanguage[8]);
+			MyToolRemove = MyMainControl.AddToolImageButton(true,false,Symbol_Remove,Symbol_Remove,MyLanguage[9]);
 			// Arbeitsflchensteuerelement
 			MySpliteSub = new TDSplitControl(true,MySetting.GetDouble("SubSpliterFactor",0,1,0.5),MyPanelLanguage,MyPanelDllModule);
 			MySpliteSub.SpliterFactorLast = MySetting.GetDouble("SubSpliterFactorLast",0,1,0.5);
@@ -1628,6 +1628,7 @@ namespace TDLanguageWriter
 						MyColumnLanguage.UpdateList();
 						// Konnte eine Referenz zugewiesen werden
 						MyXmlDocument.DocumentElement.AppendChild(TempElement);
+						MyXmlLanguageDictionary[TempLanguage] = TempElement;
 					}
 					else
 					{

@@ -207,6 +207,9 @@ namespace TDLanguageWriter.Tests
                 Ui.ClickTool(Tool(Window, "Insert"));
                 Assert.Equal("2/3/5-0", Count(Window, "Language", "English"));
                 Assert.Equal("No", Text(Save(Window), "en/LibB/ModThree/No"));
+                TDColumnControl Languages = MainWindowTests.Column(Window, "MyColumnLanguage");
+                Ui.ClickRow(Languages, MainWindowTests.Row(Languages, "German"));
+                Assert.Contains("English", Ui.LanguageRows(MainWindowTests.Column(Window, "MyColumnReference")).Select(Item => Item.Name));
             });
         }
 
