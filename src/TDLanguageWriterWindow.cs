@@ -2779,7 +2779,6 @@ namespace TDLanguageWriter
 					// Setting an attribute value to null stores an empty string, so the entry
 					// stays but counts as missing.
 					SelectItem.Attribute.Value = null;
-					SelectItem.Text = String.Empty;
 					MyColumnValue.UpdateSubItemText(SelectItem,ColumnValueIndexText,String.Empty);
 				}
 			}
