@@ -32,7 +32,7 @@ namespace TDDraw
 
         public static bool UseRestart { get; private set; }
 
-        public static string FilePath
+        private static string FilePath
         {
             get
             {
@@ -43,7 +43,7 @@ namespace TDDraw
         /// <summary>
         /// Screen DPI divided by 96.
         /// </summary>
-        public static double Zoom
+        private static double Zoom
         {
             get
             {

@@ -179,7 +179,7 @@ namespace TDLanguageWriter.Tests
                 Tool(Window, "MyToolOpen");
                 Assert.Contains("moved.xml", OpenDialog);
                 Assert.Contains(Reference, ReferenceDialog);
-                Assert.Contains("Key=\"OpenReferenceFilePath\" Value=\"" + Reference + "\"", File.ReadAllText(TDGlobalSetting.FilePath));
+                Assert.Contains("Key=\"OpenReferenceFilePath\" Value=\"" + Reference + "\"", File.ReadAllText(MainWindowTests.SettingFile));
             });
         }
     }

@@ -62,6 +62,14 @@ namespace TDLanguageWriter.Tests
             return Window;
         }
 
+        internal static string SettingFile
+        {
+            get
+            {
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TDLanguageWriter", "Setting.xml");
+            }
+        }
+
         internal static void RunProgram(Action<Process> Body, params string[] Arguments)
         {
             Ui.RunProgram(Path.GetDirectoryName(new Uri(typeof(TDLanguageWriterWindow).Assembly.CodeBase).LocalPath), null, Body, Arguments);
@@ -102,7 +110,7 @@ namespace TDLanguageWriter.Tests
         [Fact]
         public void StartShowsTheWindowAndClosingKeepsItsSize()
         {
-            string Setting = TDGlobalSetting.FilePath;
+            string Setting = SettingFile;
             File.Delete(Setting);
 
             RunProgram(Program =>
