@@ -2209,7 +2209,7 @@ namespace TDLanguageWriter
 			}
 			// Auswahl
 			SelectElement = SelectItem.Element;
-			XmlElement ReferenceElement = GetReferenceDllElement(SelectItem.Name);
+			XmlElement ReferenceElement = GetReferenceModuleElement(SelectItem.Name);
 			if (IsSelectModuleReference)
 			{
 				Boolean SubElement2 = false;
@@ -4274,7 +4274,7 @@ namespace TDLanguageWriter
 				{
 					// Only children that carry an ISO attribute count as languages. Others, such
 					// as comments or unrelated elements, are skipped.
-					XmlNode ValueElement = LanguageElement.Attributes.GetNamedItem("ISO");
+					XmlNode ValueElement = LanguageElement.Attributes?.GetNamedItem("ISO");
 					if (ValueElement != null)
 					{
 						try
@@ -4348,7 +4348,7 @@ namespace TDLanguageWriter
 				// Sprachknoten
 				foreach (XmlNode LanguageElement in SidElement)
 				{
-					XmlNode ValueElement = LanguageElement.Attributes.GetNamedItem("ISO");
+					XmlNode ValueElement = LanguageElement.Attributes?.GetNamedItem("ISO");
 					if (ValueElement != null)
 					{
 						try

@@ -18,11 +18,11 @@ namespace TDLanguageWriter.Tests
     /// </summary>
     public class EditTests
     {
-        // en: 2 libraries, 3 modules, 5 values; de: LibA/ModOne only, Bye without text; fr: empty.
+        // en: 2 libraries, 3 modules (ModOne in both), 5 values; de: LibA/ModOne only, Bye without text; fr: empty.
         private const string Sample =
             "<MultiLanguage Default=\"en\">" +
             "<Language ISO=\"en\" Auto=\"False\"><LibA><ModOne><Hello String=\"Hello\"/><Bye String=\"Bye\"/><More String=\"More\"/></ModOne>" +
-            "<ModTwo><Yes String=\"Yes\"/></ModTwo></LibA><LibB><ModThree><No String=\"No\"/></ModThree></LibB></Language>" +
+            "<ModTwo><Yes String=\"Yes\"/></ModTwo></LibA><LibB><ModOne><No String=\"No\"/></ModOne></LibB></Language>" +
             "<Language ISO=\"de\" Auto=\"False\"><LibA><ModOne><Hello String=\"Hallo\"/><Bye String=\"\"/></ModOne></LibA></Language>" +
             "<Language ISO=\"fr\"/>" +
             "</MultiLanguage>";
@@ -175,6 +175,7 @@ namespace TDLanguageWriter.Tests
         [InlineData("Language", "", "Cancel", "1/1/2-1")]
         [InlineData("Library", "Dll:LibB*", "Yes", "2/2/3-2")]
         [InlineData("Module", "Dll:LibA Module:ModTwo*", "Yes", "1/2/3-2")]
+        [InlineData("Module", "Dll:LibA Module:ModOne", "No", "1/1/3-2")]
         [InlineData("Value", "Dll:LibA Module:ModOne Value:More*", "", "1/1/3-2")]
         public void InstallCreatesWhatTheReferenceHas(string Group, string Steps, string Answers, string GermanCount)
         {
@@ -206,7 +207,7 @@ namespace TDLanguageWriter.Tests
                 Answer("Yes", "Yes", "Yes");
                 Ui.ClickTool(Tool(Window, "Insert"));
                 Assert.Equal("2/3/5-0", Count(Window, "Language", "English"));
-                Assert.Equal("No", Text(Save(Window), "en/LibB/ModThree/No"));
+                Assert.Equal("No", Text(Save(Window), "en/LibB/ModOne/No"));
                 TDColumnControl Languages = MainWindowTests.Column(Window, "MyColumnLanguage");
                 Ui.ClickRow(Languages, MainWindowTests.Row(Languages, "German"));
                 Assert.Contains("English", Ui.LanguageRows(MainWindowTests.Column(Window, "MyColumnReference")).Select(Item => Item.Name));

@@ -15,7 +15,7 @@ namespace TDLanguageWriter.Tests
     public class FileTests
     {
         private const string Other =
-            "<MultiLanguage Default=\"it\"><Language ISO=\"it\" Auto=\"False\"><LibR><ModR><Ciao String=\"Ciao\"/></ModR></LibR></Language></MultiLanguage>";
+            "<MultiLanguage Default=\"it\"><!-- reference --><Language ISO=\"it\" Auto=\"False\"><LibR><ModR><Ciao String=\"Ciao\"/></ModR></LibR></Language></MultiLanguage>";
 
         private static void Tool(TDLanguageWriterWindow Window, string Name)
         {

@@ -217,7 +217,7 @@ namespace TDLanguageWriter.Tests
         {
             Ui.Run(() =>
             {
-                TDLanguageWriterWindow Window = Open("<MultiLanguage><Language ISO=\"en\"><A><B><C String=\"x\"/></B></A></Language><Language ISO=\"en\"/><Language ISO=\"zz-invalid\"/><Language/></MultiLanguage>");
+                TDLanguageWriterWindow Window = Open("<MultiLanguage><!-- texts --><Language ISO=\"en\"><A><B><C String=\"x\"/></B></A></Language><Language ISO=\"en\"/><Language ISO=\"zz-invalid\"/><Language/></MultiLanguage>");
                 Assert.Equal(new[] { "en 1/1/1-0" }, Ui.LanguageRows(Column(Window, "MyColumnLanguage")).Select(Item => Item.Letter + " " + Item.CountString));
             });
         }
