@@ -123,6 +123,8 @@ namespace TDDraw
                 TextLabel.ForeColor = Item.StyleColor == TDMessageLineStyleColor.Next3 ? Color.FromArgb(0x1A, 0x5E, 0x20) : Color.FromArgb(0x10, 0x30, 0x70);
                 TextLabel.MinimumSize = new Size(TextLabel.PreferredSize.Width, 0);
                 Panel.SetColumnSpan(TextLabel, Math.Min(Item.ColumnSpan, MyColumnCount - Item.Column));
+                // Mono leaves a label that spans the columns out of their auto sizes, so the table takes its width.
+                Panel.MinimumSize = new Size(Math.Max(Panel.MinimumSize.Width, TextLabel.MinimumSize.Width + TextLabel.Margin.Horizontal), 0);
             }
             return Panel;
         }
