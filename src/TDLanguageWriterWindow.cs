@@ -1603,7 +1603,7 @@ namespace TDLanguageWriter
 				// Leite den Sprachenknoten ab
 				String TempLanguage = ReferenceElement.GetAttribute("ISO");
 				XmlElement TempElement = null;
-				foreach (XmlElement TempLanguage1 in MyXmlDocument.DocumentElement)
+				foreach (XmlElement TempLanguage1 in MyXmlDocument.DocumentElement.SelectNodes("*"))
 				{
 					String Letter = TempLanguage1.GetAttribute("ISO");
 					if (Letter == TempLanguage)

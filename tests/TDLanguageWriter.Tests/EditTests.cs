@@ -201,7 +201,7 @@ namespace TDLanguageWriter.Tests
             Ui.Run(() =>
             {
                 TDLanguageWriterWindow Window = Open("Language:English", "Tool:Copy");
-                Ui.AnswerFile("TDFileThumbnailWindow", Ui.WriteFile("other.xml", "<MultiLanguage Default=\"de\"><Language ISO=\"de\" Auto=\"False\"/></MultiLanguage>"));
+                Ui.AnswerFile("TDFileThumbnailWindow", Ui.WriteFile("other.xml", "<MultiLanguage Default=\"de\"><!-- texts --><Language ISO=\"de\" Auto=\"False\"/></MultiLanguage>"));
                 Ui.ClickTool(Tool(Window, "Open"));
                 WaitFor(Tool(Window, "Insert"));
                 Answer("Yes", "Yes", "Yes");
