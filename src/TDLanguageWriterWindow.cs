@@ -1117,9 +1117,9 @@ namespace TDLanguageWriter
 						MessageOverride = false;
 						Override = InstallMessageContentOverride(ReferenceElement.Name);
 					}
-					// The parent is passed as the target here, so the merge compares the pasted
-					// element's children against the parent's children.
-					InstallElementInsert(MessageInsert,Insert,ref MessageOverride,ref Override,ParentElement,ReferenceElement,ref Update);
+					// The match is the target, so the merge compares the pasted element's children
+					// against the match's children.
+					InstallElementInsert(MessageInsert,Insert,ref MessageOverride,ref Override,(XmlElement)SelectElements[0],ReferenceElement,ref Update);
 				}
 				else
 				{

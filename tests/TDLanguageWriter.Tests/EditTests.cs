@@ -218,6 +218,8 @@ namespace TDLanguageWriter.Tests
         [InlineData("Language:English Tool:Copy Language:German", "Yes Yes Yes Yes", "2/3/5-0")]
         [InlineData("Language:English Dll:LibA Tool:Copy Language:German Tool:GroupLibrary", "Yes Yes Yes", "1/2/4-0")]
         [InlineData("Language:English Dll:LibA Module:ModTwo Tool:Copy Language:German Tool:GroupModule", "Yes Yes", "1/2/3-1")]
+        [InlineData("Language:English Dll:LibA Tool:Copy Language:German Dll:LibA Tool:GroupLibrary", "Yes Yes Yes Yes", "1/2/4-0")]
+        [InlineData("Language:English Dll:LibA Module:ModOne Tool:Copy Language:German Module:ModOne Tool:GroupModule", "Yes Yes Yes", "1/1/3-0")]
         [InlineData("Language:English Dll:LibA Module:ModOne Value+Hello Value+More Tool:Copy Language:German Tool:GroupValue", "Yes Yes", "1/1/3-1")]
         [InlineData("Language:English Dll:LibA Module:ModOne Value+Hello Value+More Tool:Copy Language:German Tool:GroupValue", "Yes No", "1/1/2-1")]
         [InlineData("Language:English Dll:LibA Module:ModTwo Tool:Copy Language:German Tool:GroupModule", "Cancel", "1/1/2-1")]
