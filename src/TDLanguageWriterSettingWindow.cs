@@ -255,7 +255,17 @@ namespace TDLanguageWriter
                 case DialogResult.Cancel:
                     return false;
                 case DialogResult.Yes:
-                    return true;
+                    // The old file goes, so that only a new export is found. One that cannot be
+                    // deleted takes the way of No.
+                    try
+                    {
+                        File.Delete(NewPath);
+                        return true;
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    break;
                 case DialogResult.No:
                 default:
                     break;
@@ -299,6 +309,7 @@ namespace TDLanguageWriter
 
         private void Install()
         {
+            MyXmlFilePath = null;
             MyCheckedExecute.Enabled = false;
             MyButtonApply.Enabled = false;
             MyMainControl.DrawControl();
@@ -313,7 +324,7 @@ namespace TDLanguageWriter
             string TextBegin = (string)MyValueCopyTextBegin.Value;
             string TextEnd = (string)MyValueCopyTextEnd.Value;
 
-            if (TextBegin == MySetting.GetString("TextBegin", "\"") && TextEnd == MySetting.GetString("TextEnd", "\""))
+            if (TextBegin == MySetting.GetString("TextBegin", "") && TextEnd == MySetting.GetString("TextEnd", ""))
             {
                 if (!MyCheckedExecute.Enabled || !MyCheckedExecute.Checked)
                 {

@@ -4394,11 +4394,13 @@ namespace TDLanguageWriter
 			try
 			{
 				// Erstelle die Datei
-				XmlWriter TempWriter = XmlWriter.Create(FilePath);
-				// Speichere die Werte in Sid-Document
-				MyXmlDocument.WriteTo(TempWriter);
-				// Schlieen
-				TempWriter.Close();
+				using (XmlWriter TempWriter = XmlWriter.Create(FilePath))
+				{
+					// Speichere die Werte in Sid-Document
+					MyXmlDocument.WriteTo(TempWriter);
+					// Schlieen
+					TempWriter.Close();
+				}
 			}
 			catch (Exception Error)
 			{
