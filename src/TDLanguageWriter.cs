@@ -291,11 +291,9 @@ namespace TDLanguageWriter
             string[] LanguageText = MyLanguageWriterSettingWindowText;
             if (LanguageText == null)
             {
-                // The size comes from a main-window index constant (25), not from the
-                // setting-window constants. It has room for indices 0 to 24, and the highest index
-                // written here is 20. Adding setting texts past index 24 would throw
-                // IndexOutOfRangeException.
-                LanguageText = new string[TDLanguageWriterLanguage.LanguageWriterWindowColumnContent];
+                // Room for indices 0 to 24. Indices 0 to 20 are written, so the remaining slots
+                // stay null.
+                LanguageText = new string[25];
                 MyLanguageWriterSettingWindowText = LanguageText;
             }
             switch (MyTwoLetterISOLanguageName)

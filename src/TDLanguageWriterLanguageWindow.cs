@@ -130,8 +130,8 @@ namespace TDLanguageWriter
             // The column image strip must exist here, so InstallPanelControl has to run first.
             MyMainControl.ToolImage = MyColumn.ImageStrip;
             MyMainControl.ToolImageSize = TDGlobalSetting.ZoomSize(20, 20);
-            MyToolCreate = MyMainControl.AddToolImageTextGroupButton(true, true, Symbol_Create, 0, 0, MyLanguage[3], 0xFFD45714, MyLanguage[4]);
-            MyToolDefault = MyMainControl.AddToolImageTextGroupButton(true, true, Symbol_Default, 1, 0, MyLanguage[5], 0xFFD45714, MyLanguage[6]);
+            MyToolCreate = MyMainControl.AddToolImageTextGroupButton(true, true, Symbol_Create, 0, 0, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowButtonInstall], 0xFFD45714, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowButtonInstallTip]);
+            MyToolDefault = MyMainControl.AddToolImageTextGroupButton(true, true, Symbol_Default, 1, 0, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowButtonDefault], 0xFFD45714, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowButtonDefaultTip]);
 
             MyWindowSize.Width += MyMainControl.BorderSize.Width;
             MyWindowSize.Height += MyMainControl.BorderSize.Height;
@@ -151,9 +151,9 @@ namespace TDLanguageWriter
 
             MyColumn = new TDColumnControl();
             MyColumn.SelectEvent += Column_SelectEvent;
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.SortAble, MyLanguage[0], null));
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.SortAble, MyLanguage[1], null));
-            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None, MyLanguage[2], null));
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.SortAble, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowColumnName], null));
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.SortAble, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowColumnLetter], null));
+            MyColumn.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None, MyLanguage[TDLanguageWriterLanguage.LanguageWriterLanguageWindowColumnDefault], null));
             int Zoom = TDGlobalSetting.ZoomInt32(20);
             MyColumn.ImageStrip = TDGlobalSetting.ZoomImage(Properties.Resources.ImageLanguageWriterLanguageWindowSmall, Properties.Resources.ImageLanguageWriterLanguageWindowMiddle, Properties.Resources.ImageLanguageWriterLanguageWindowLarge, 20, 20);
             // Icons are square at zoomed 20 px and centred vertically in the row.

@@ -85,7 +85,7 @@ namespace TDLanguageWriter
             // MyLanguage is indexed from 0 to 20 below, so the text table must hold at least 21
             // entries.
             MyLanguage = TDLanguageWriterLanguage.LanguageWriterSettingWindowText;
-            MyTextCopyExample = MyLanguage[0];
+            MyTextCopyExample = MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTextCopyExample];
             // Fallback only; InstallSetting replaces it with the stored path, which defaults to
             // this same executable.
             MyExecuteFilePath = Application.ExecutablePath;
@@ -127,28 +127,28 @@ namespace TDLanguageWriter
             string TextBegin = MySetting.GetString("TextBegin", "");
             string TextEnd = MySetting.GetString("TextEnd", "");
 
-            MyLabelCopyText = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[1], MyLanguage[2]);
-            MyImageStripCopyText = new TDImageStripControl(true, TDDrawMode.Overlay, TDControlStyle.NoFrame, ImageStrip, new Size(20, 20), MyLanguage[3]);
+            MyLabelCopyText = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowLabelCopyText], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipLabelCopyText]);
+            MyImageStripCopyText = new TDImageStripControl(true, TDDrawMode.Overlay, TDControlStyle.NoFrame, ImageStrip, new Size(20, 20), MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipImageCopyText]);
             // Index into the shared image strip; the execute button uses index 0 of the same
             // strip.
             MyImageStripCopyText.ImageStripIndex = 12;
-            MyLabelCopyTextBegin = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[4], MyLanguage[5]);
+            MyLabelCopyTextBegin = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowLabelCopyTextBegin], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipLabelCopyTextBegin]);
             // Both wrap fields default to empty here, while UpdateApply compares against a default
             // of a double quote, so an unset setting with empty fields still enables Apply.
             MyValueCopyTextBegin = new TDValueControl(true, false, false, false, TypeCode.String, TextBegin, null, 50, null, null);
             MyValueCopyTextBegin.UseStringEmpty = true;
             MyValueCopyTextBegin.LostFocusEvent += ValueCopyTextBegin_LostFocusEvent;
-            MyLabelCopyTextEnd = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[6], MyLanguage[7]);
+            MyLabelCopyTextEnd = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowLabelCopyTextEnd], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipLabelCopyTextEnd]);
             MyValueCopyTextEnd = new TDValueControl(true, false, false, false, TypeCode.String, TextEnd, null, 50, null, null);
             MyValueCopyTextEnd.UseStringEmpty = true;
             MyValueCopyTextEnd.LostFocusEvent += ValueCopyTextEnd_LostFocusEvent;
             MyLabelCopyTextInfo = new TDLabelControl(true, TDControlStyle.NoFrame, MyTextCopyExample + TextBegin + "TEXT" + TextEnd, null);
 
-            MyLabelExecute = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[8], MyLanguage[9]);
+            MyLabelExecute = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowLabelExecute], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipLabelExecute]);
             MyButtonExecute = new TDButtonControl(true, ImageStrip, new Size(20, 20), 0);
-            MyButtonExecute.TipText = MyLanguage[10];
+            MyButtonExecute.TipText = MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipButtonExecute];
             MyButtonExecute.ButtonClick += ButtonExecute_ButtonClick;
-            MyLabelExecuteCommand = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[11], MyLanguage[12]);
+            MyLabelExecuteCommand = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowLabelExecuteCommand], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipLabelExecuteCommand]);
             MyValueExecute = new TDValueControl();
             MyValueExecute.SetButtonVisible(false, false, false, false, true);
             // The default argument is passed to the launched program and is also the value the
@@ -156,12 +156,12 @@ namespace TDLanguageWriter
             MyValueExecute.SetValue(true, false, false, TypeCode.String, "MultiLanguage=Save", null, 100, "MultiLanguage=Save", null);
             // Starts disabled (see Install) and is only enabled once an export file has been
             // found.
-            MyCheckedExecute = new TDCheckedControl(true, MySetting.GetBoolean("XmlFileOpen", true), TDControlStyle.NoFrame, MyLanguage[13], MyLanguage[14]);
+            MyCheckedExecute = new TDCheckedControl(true, MySetting.GetBoolean("XmlFileOpen", true), TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowCheckedExecute], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipCheckedExecute]);
             MyCheckedExecute.CheckedChanged += CheckedExecute_CheckedChanged;
 
-            MyButtonApply = new TDButtonControl(true, MyLanguage[15], 15);
+            MyButtonApply = new TDButtonControl(true, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowButtonApply], 15);
             MyButtonApply.ButtonClick += Apply_ButtonClick;
-            MyButtonCancel = new TDButtonControl(true, MyLanguage[16], 15);
+            MyButtonCancel = new TDButtonControl(true, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowButtonCancel], 15);
             MyButtonCancel.ButtonClick += Cancel_ButtonClick;
 
 
@@ -250,7 +250,7 @@ namespace TDLanguageWriter
                 return true;
             }
 
-            switch (TDMessageLineWindow.ShowQuestion(MyLanguage[17], FilePath))
+            switch (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowMessageFileOverride], FilePath))
             {
                 case DialogResult.Cancel:
                     return false;
@@ -275,7 +275,7 @@ namespace TDLanguageWriter
             // no backup names are tried.
             if (!IOFile.Override(NewPath))
             {
-                TDMessageLineWindow.ShowInformation(MyLanguage[18], FilePath);
+                TDMessageLineWindow.ShowInformation(MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowMessageFileNoRename], FilePath);
                 return false;
             }
 
@@ -300,7 +300,7 @@ namespace TDLanguageWriter
                 }
             }
 
-            TDMessageLineWindow.ShowInformation(MyLanguage[18], FilePath);
+            TDMessageLineWindow.ShowInformation(MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowMessageFileNoRename], FilePath);
 
             return false;
         }
@@ -393,7 +393,7 @@ namespace TDLanguageWriter
             }
             catch (Exception ExceptionValue)
             {
-                TDMessageLineWindow.ShowError(MyLanguage[19], ExceptionValue.Message);
+                TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowMessageExecuteNoRun], ExceptionValue.Message);
 
                 return;
             }
@@ -422,7 +422,7 @@ namespace TDLanguageWriter
 
             MyWindow.Cursor = Cursors.Default;
 
-            TDMessageLineWindow.ShowError(MyLanguage[20], NewPath);
+            TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowMessageExecuteNoExtracted], NewPath);
         }
 
         private void Apply_ButtonClick()

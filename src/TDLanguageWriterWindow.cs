@@ -617,7 +617,7 @@ namespace TDLanguageWriter
 			// Hauptsteuerelement
 			InstallMain();
 			// Windows - Fenster
-			MyWindow = new TDWindowUser(MyLanguage[0]);
+			MyWindow = new TDWindowUser(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowTitel]);
 			MyWindow.Icon = TDLanguageWriter.Properties.Resources.IconLanguageWriterWindow;
 			// The clipboard viewer makes MainControl_ClipboardEvent run whenever the clipboard
 			// changes, which keeps the paste buttons current.
@@ -646,10 +646,10 @@ namespace TDLanguageWriter
 			MyColumnLanguage.ReverseEvent += new TDColumnControl.ReverseHandler(ColumnLanguage_ReverseEvent);
 			MyColumnLanguage.ToggleSelectEvent += new TDColumnControl.ClickHandler(ColumnLanguage_ToggleSelectEvent);
 			MyColumnLanguage.ClickEvent += new TDColumnControl.ClickHandler(ColumnLanguage_ClickEvent);
-			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[24],null));
+			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnName],null));
 			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,null,null));
-			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[25],null));
-			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None,MyLanguage[27],null));
+			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnContent],null));
+			MyColumnLanguage.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnAuto],null));
 			MyColumnLanguage.ColumnAutoSize();
 			MyColumnLanguage.UpdateAutoSize();
 			MyColumnLanguage.UpdateList();
@@ -658,10 +658,10 @@ namespace TDLanguageWriter
 			MyColumnReference.MultiSelectEvent += new TDColumnControl.MultiHandler(ColumnReferLanguage_MultiSelectEvent);
 			MyColumnReference.ReverseEvent += new TDColumnControl.ReverseHandler(ColumnReferLanguage_ReverseEvent);
 			MyColumnReference.ToggleSelectEvent += new TDColumnControl.ClickHandler(ColumnReferLanguage_ToggleSelectEvent);
-			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[24],null));
+			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnName],null));
 			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,null,null));
-			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[25],null));
-			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[26],null));
+			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnContent],null));
+			MyColumnReference.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnFile],null));
 			MyColumnReference.ColumnAutoSize();
 			MyColumnReference.UpdateAutoSize();
 			MyColumnReference.UpdateList();
@@ -683,9 +683,9 @@ namespace TDLanguageWriter
 			MyColumnDll.MultiSelectEvent += new TDColumnControl.MultiHandler(ColumnDll_MultiSelectEvent);
 			MyColumnDll.ReverseEvent += new TDColumnControl.ReverseHandler(ColumnDll_ReverseEvent);
 			MyColumnDll.ToggleSelectEvent += new TDColumnControl.ClickHandler(ColumnDll_ToggleSelectEvent);
-			MyColumnDll.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[24],null));
+			MyColumnDll.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnName],null));
 			MyColumnDll.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,null,null));
-			MyColumnDll.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None,MyLanguage[25],null));
+			MyColumnDll.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnContent],null));
 			MyColumnDll.ColumnAutoSize();
 			MyColumnDll.UpdateAutoSize();
 			MyColumnDll.UpdateList();
@@ -695,9 +695,9 @@ namespace TDLanguageWriter
 			MyColumnModule.MultiSelectEvent += new TDColumnControl.MultiHandler(ColumnModule_MultiSelectEvent);
 			MyColumnModule.ReverseEvent += new TDColumnControl.ReverseHandler(ColumnModule_ReverseEvent);
 			MyColumnModule.ToggleSelectEvent += new TDColumnControl.ClickHandler(ColumnModule_ToggleSelectEvent);
-			MyColumnModule.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[24],null));
+			MyColumnModule.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnName],null));
 			MyColumnModule.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,null,null));
-			MyColumnModule.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None,MyLanguage[25],null));
+			MyColumnModule.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.None,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnContent],null));
 			MyColumnModule.ColumnAutoSize();
 			MyColumnModule.UpdateAutoSize();
 			MyColumnModule.UpdateList();
@@ -727,9 +727,9 @@ namespace TDLanguageWriter
 			MyColumnValue.EditEndEvent += new TDColumnControl.EditEndHandler(ColumnValue_EditEndEvent);
 			// The first value column is a narrow fixed column. The text column alone is editable.
 			MyColumnValue.AddColumnItem(new TDColumnItem(false,true,TDColumnStyleFlags.None,null,-10,null));
-			MyColumnValue.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[24],null));
+			MyColumnValue.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnName],null));
 			MyColumnValue.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.TextAble|TDColumnStyleFlags.SortAble,null,null));
-			MyColumnValue.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.EditAble,MyLanguage[25],null));
+			MyColumnValue.AddColumnItem(new TDColumnItem(TDColumnStyleFlags.EditAble,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowColumnContent],null));
 			MyColumnValue.ColumnAutoSize();
 			MyColumnValue.UpdateAutoSize();
 			MyColumnValue.UpdateList();
@@ -757,27 +757,27 @@ namespace TDLanguageWriter
 			MyMainControl.ToolImage = TDGlobalSetting.ZoomImage(TDLanguageWriter.Properties.Resources.ImageLanguageWriterWindowSmall, TDLanguageWriter.Properties.Resources.ImageLanguageWriterWindowMiddle, TDLanguageWriter.Properties.Resources.ImageLanguageWriterWindowLarge, 20, 20);
 			MyMainControl.ToolImageSize = TDGlobalSetting.ZoomSize(20,20);
 			// Schaltflchen
-			MyToolOpen = MyMainControl.AddToolImageButton(true,false,Symbol_Open,Symbol_Open,MyLanguage[19]);
-			MyToolSave = MyMainControl.AddToolImageButton(true,false,Symbol_Save,Symbol_Save,MyLanguage[20]);
-			MyToolSaveTo = MyMainControl.AddToolImageButton(true,false,Symbol_SaveTo,Symbol_SaveTo,MyLanguage[21]);
-			MyToolSetting = MyMainControl.AddToolImageButton(true,false,Symbol_Setting,Symbol_Setting,MyLanguage[22]);
+			MyToolOpen = MyMainControl.AddToolImageButton(true,false,Symbol_Open,Symbol_Open,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueOpen]);
+			MyToolSave = MyMainControl.AddToolImageButton(true,false,Symbol_Save,Symbol_Save,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueSaveAs]);
+			MyToolSaveTo = MyMainControl.AddToolImageButton(true,false,Symbol_SaveTo,Symbol_SaveTo,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueSave]);
+			MyToolSetting = MyMainControl.AddToolImageButton(true,false,Symbol_Setting,Symbol_Setting,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueSetting]);
 			MyMainControl.AddToolEmpty();
-			MyToolGroupLanguage = MyMainControl.AddToolImageGroupButton(Symbol_GroupLanguage,Symbol_GroupLanguage,0,MyLanguage[2]);
-			MyToolGroupReference = MyMainControl.AddToolImageGroupButton(Symbol_GroupReference,Symbol_GroupReference,0,MyLanguage[Symbol_Insert]);
-			MyToolGroupLibrary = MyMainControl.AddToolImageGroupButton(Symbol_GroupLibrary,Symbol_GroupLibrary,0,MyLanguage[Symbol_ReferenceHide]);
-			MyToolGroupModule = MyMainControl.AddToolImageGroupButton(Symbol_GroupModule,Symbol_GroupModule,0,MyLanguage[Symbol_Remove]);
-			MyToolGroupValue = MyMainControl.AddToolImageGroupButton(Symbol_GroupValue,Symbol_GroupValue,0,MyLanguage[18]);
+			MyToolGroupLanguage = MyMainControl.AddToolImageGroupButton(Symbol_GroupLanguage,Symbol_GroupLanguage,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipLanguage]);
+			MyToolGroupReference = MyMainControl.AddToolImageGroupButton(Symbol_GroupReference,Symbol_GroupReference,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipReference]);
+			MyToolGroupLibrary = MyMainControl.AddToolImageGroupButton(Symbol_GroupLibrary,Symbol_GroupLibrary,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipLibrary]);
+			MyToolGroupModule = MyMainControl.AddToolImageGroupButton(Symbol_GroupModule,Symbol_GroupModule,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipModule]);
+			MyToolGroupValue = MyMainControl.AddToolImageGroupButton(Symbol_GroupValue,Symbol_GroupValue,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValue]);
 			MyMainControl.AddToolEmpty();
-			MyToolInstall = MyMainControl.AddToolImageButton(true,false,Symbol_Install,Symbol_Install,MyLanguage[3]);
-			MyToolCopy = MyMainControl.AddToolImageButton(true,false,Symbol_Copy,Symbol_Copy,MyLanguage[4]);
-			MyToolInsert = MyMainControl.AddToolImageButton(true,false,Symbol_Insert,Symbol_Insert,MyLanguage[5]);
-			MyToolCopyText = MyMainControl.AddToolImageButton(true,false,Symbol_CopyText,Symbol_CopyText,MyLanguage[6]);
-			MyToolInsertText = MyMainControl.AddToolImageButton(true,false,Symbol_InsertText,Symbol_InsertText,MyLanguage[7]);
+			MyToolInstall = MyMainControl.AddToolImageButton(true,false,Symbol_Install,Symbol_Install,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipInstall]);
+			MyToolCopy = MyMainControl.AddToolImageButton(true,false,Symbol_Copy,Symbol_Copy,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipCopy]);
+			MyToolInsert = MyMainControl.AddToolImageButton(true,false,Symbol_Insert,Symbol_Insert,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipInsert]);
+			MyToolCopyText = MyMainControl.AddToolImageButton(true,false,Symbol_CopyText,Symbol_CopyText,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipCopyText]);
+			MyToolInsertText = MyMainControl.AddToolImageButton(true,false,Symbol_InsertText,Symbol_InsertText,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipInsertText]);
 			MyMainControl.AddToolEmpty();
-			MyToolLanguageChoose = MyMainControl.AddToolImageButton(true,false,Symbol_LanguageChoose,Symbol_LanguageChoose,MyLanguage[44]);
-			MyToolReferenceHide = MyMainControl.AddToolImageButton(true,true,Symbol_ReferenceHide,Symbol_ReferenceHide,MyLanguage[Symbol_InsertText]);
-			MyToolDelete = MyMainControl.AddToolImageButton(true,false,Symbol_Delete,Symbol_Delete,MyLanguage[8]);
-			MyToolRemove = MyMainControl.AddToolImageButton(true,false,Symbol_Remove,Symbol_Remove,MyLanguage[9]);
+			MyToolLanguageChoose = MyMainControl.AddToolImageButton(true,false,Symbol_LanguageChoose,Symbol_LanguageChoose,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipLanguageInstall]);
+			MyToolReferenceHide = MyMainControl.AddToolImageButton(true,true,Symbol_ReferenceHide,Symbol_ReferenceHide,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipReferenceDisplay]);
+			MyToolDelete = MyMainControl.AddToolImageButton(true,false,Symbol_Delete,Symbol_Delete,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipDelete]);
+			MyToolRemove = MyMainControl.AddToolImageButton(true,false,Symbol_Remove,Symbol_Remove,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipRemove]);
 			// Arbeitsflchensteuerelement
 			MySpliteSub = new TDSplitControl(true,MySetting.GetDouble("SubSpliterFactor",0,1,0.5),MyPanelLanguage,MyPanelDllModule);
 			MySpliteSub.SpliterFactorLast = MySetting.GetDouble("SubSpliterFactorLast",0,1,0.5);
@@ -804,7 +804,7 @@ namespace TDLanguageWriter
 		/// <returns>Gibt an ob berschrieben werden soll.</returns>
 		private Boolean InstallMessageContentOverride(String Name)
 		{
-			if (TDMessageLineWindow.ShowQuestion(MyLanguage[28],MyLanguage[29] + " (" + Name + ")") != DialogResult.Yes)
+			if (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageContentOverride],MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageTipContentOverride] + " (" + Name + ")") != DialogResult.Yes)
 			{
 				return false;
 			}
@@ -817,7 +817,7 @@ namespace TDLanguageWriter
 		/// <returns>Gibt an ob eingefgt werden soll.</returns>
 		private Boolean InstallMessageContentInsert(String Name)
 		{
-			if (TDMessageLineWindow.ShowQuestion(MyLanguage[30],MyLanguage[31] + " (" + Name + ")") != DialogResult.Yes)
+			if (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageContentInsert],MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageTipContentInsert] + " (" + Name + ")") != DialogResult.Yes)
 			{
 				return false;
 			}
@@ -831,7 +831,7 @@ namespace TDLanguageWriter
 		/// <returns>Gibt an ob erzeugt werden soll.</returns>
 		private Boolean InstallMessageContentCreate(ref Boolean SubElement,String Name)
 		{
-			DialogResult Result = TDMessageLineWindow.ShowQuestion(MyLanguage[32],MyLanguage[33] + " (" + Name + ")");
+			DialogResult Result = TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageContentCreate],MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageTipContentCreate] + " (" + Name + ")");
 			switch (Result)
 			{
 				case DialogResult.Cancel:
@@ -1316,10 +1316,10 @@ namespace TDLanguageWriter
 		private void ShowMessageCopyTextCount(Int32 NewCount,Int32 Count,String Name)
 		{
 			TDMessageLineArgs TextArgs = new TDMessageLineArgs(TDMessageLineStyleColor.Next2,2);
-			TextArgs.AddTextStyle(true,MyLanguage[34],null,TDMessageLineStyleColor.Next3,5,Symbol_ReferenceHide);
-			TextArgs.AddTextStyleColumn(true,true,0,MyLanguage[35],null);
+			TextArgs.AddTextStyle(true,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageCopyTextCountA],null,TDMessageLineStyleColor.Next3,5,15);
+			TextArgs.AddTextStyleColumn(true,true,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageCopyTextCountB],null);
 			TextArgs.AddTextStyleColumn(false,true,1,NewCount.ToString(),null,TDMessageLineStyleColor.Next3);
-			TextArgs.AddTextStyleColumn(true,true,0,MyLanguage[36],"\"" + Name + "\"");
+			TextArgs.AddTextStyleColumn(true,true,0,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageCopyTextCountC],"\"" + Name + "\"");
 			TextArgs.AddTextStyleColumn(false,true,1,Count.ToString(),null,TDMessageLineStyleColor.Next3);
 			TDMessageLineWindow.ShowArguments(TextArgs,TDMessageButtons.Ok,TDMessageIcon.Tip);
 		}
@@ -1328,7 +1328,7 @@ namespace TDLanguageWriter
 		/// </summary>
 		private void ShowMessageErrorClipboard()
 		{
-			TDMessageLineWindow.ShowError(MyLanguage[37],null);
+			TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageErrorClipboard],null);
 		}
 		/// <summary>
 		/// Zeigt die Kopiernachricht an.
@@ -1351,14 +1351,14 @@ namespace TDLanguageWriter
 			}
 			if (SelectElement != null)
 			{
-				if (TDMessageLineWindow.ShowQuestion(MyLanguage[39],LanguageName) != DialogResult.Yes)
+				if (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageCopyElementContent],LanguageName) != DialogResult.Yes)
 				{
 					return false;
 				}
 			}
 			else
 			{
-				if (TDMessageLineWindow.ShowQuestion(MyLanguage[38],LanguageName) != DialogResult.Yes)
+				if (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageCopyElement],LanguageName) != DialogResult.Yes)
 				{
 					return false;
 				}
@@ -3227,7 +3227,7 @@ namespace TDLanguageWriter
 					}
 					SelectColumn = MyColumnLanguage;
 					MyToolOpen.Enabled = true;
-					MyToolOpen.TipText = MyLanguage[19];
+					MyToolOpen.TipText = MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueOpen];
 					MyToolLanguageChoose.Enabled = MyXmlDocument != null;
 					MyToolReferenceHide.Enabled = false;
 					MyToolInstall.Enabled = HasSelectReference & HasSelectLanguage;
@@ -3243,7 +3243,7 @@ namespace TDLanguageWriter
 					}
 					SelectColumn = MyColumnReference;
 					MyToolOpen.Enabled = true;
-					MyToolOpen.TipText = MyLanguage[Symbol_CopyText];
+					MyToolOpen.TipText = MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipReferenceOpen];
 					MyToolLanguageChoose.Enabled = false;
 					MyToolReferenceHide.Enabled = MyXmlReferenceDocument != null;
 					MyToolInstall.Enabled = false;
@@ -3297,7 +3297,7 @@ namespace TDLanguageWriter
 					MyToolGroupModule.Select = false;
 					MyToolGroupValue.Select = false;
 					MyToolOpen.Enabled = true;
-					MyToolOpen.TipText = MyLanguage[19];
+					MyToolOpen.TipText = MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueOpen];
 					MyToolLanguageChoose.Enabled = false;
 					MyToolReferenceHide.Enabled = false;
 					MyToolInstall.Enabled = false;
@@ -4248,7 +4248,7 @@ namespace TDLanguageWriter
 		{
 			if (!IOFile.Exists(Path))
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[40],Path);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadNoExits],Path);
 				return false;
 			}
 			XmlDocument TempDocument = new XmlDocument();
@@ -4266,7 +4266,7 @@ namespace TDLanguageWriter
 				// language nodes are read.
 				if (SidElement == null || SidElement.Name != "MultiLanguage")
 				{
-					TDMessageLineWindow.ShowError(MyLanguage[42],Path);
+					TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadNoLanguage],Path);
 					return false;
 				}
 				// Sprachknoten
@@ -4295,13 +4295,13 @@ namespace TDLanguageWriter
 			}
 			catch (Exception Error)
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[41],Error.Message);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadError],Error.Message);
 				return false;
 			}
 			// Es wurde kein Sprachknoten angelegt
 			if (TempDictionary.Count == 0)
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[42],Path);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadNoLanguage],Path);
 				return false;
 			}
 			// Setze die Eigenschaften
@@ -4326,7 +4326,7 @@ namespace TDLanguageWriter
 		{
 			if (!IOFile.Exists(Path))
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[40],Path);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadNoExits],Path);
 				return false;
 			}
 			XmlDocument TempDocument = new XmlDocument();
@@ -4342,7 +4342,7 @@ namespace TDLanguageWriter
 				XmlElement SidElement = TempDocument.DocumentElement;
 				if (SidElement == null || SidElement.Name != "MultiLanguage")
 				{
-					TDMessageLineWindow.ShowError(MyLanguage[42],Path);
+					TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadNoLanguage],Path);
 					return false;
 				}
 				// Sprachknoten
@@ -4366,13 +4366,13 @@ namespace TDLanguageWriter
 			}
 			catch (Exception Error)
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[41],Error.Message);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadError],Error.Message);
 				return false;
 			}
 			// Es wurde kein Sprachknoten angelegt
 			if (TempDictionary.Count == 0)
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[42],Path);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageLoadNoLanguage],Path);
 				return false;
 			}
 			// Setze die Eigenschaften
@@ -4404,7 +4404,7 @@ namespace TDLanguageWriter
 			}
 			catch (Exception Error)
 			{
-				TDMessageLineWindow.ShowError(MyLanguage[43],Error.Message);
+				TDMessageLineWindow.ShowError(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageSaveError],Error.Message);
 				return false;
 			}
 			// Setze den Speicherpfad
