@@ -1261,7 +1261,7 @@ namespace TDLanguageWriter
 		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
 		private TDLanguageRowItem InstallValueRowItem(Int32 Number,String Letter,XmlElement Element)
 		{
-			String WrongWord = String.Empty;
+			String ValueText = String.Empty;
 			String SubItemWord = Element.Name;
 			XmlAttribute SubItemAttribut = Element.GetAttributeNode("String");
 			if (SubItemAttribut == null)
@@ -1271,12 +1271,12 @@ namespace TDLanguageWriter
 				SubItemAttribut = Element.SetAttributeNode("String",String.Empty);
 			}
 			// Text
-			WrongWord = SubItemAttribut.Value;
-			TDLanguageRowItem Result = new TDLanguageRowItem(false,TDLanguageItemType.Value,Number,SubItemWord,Letter,WrongWord,Element,SubItemAttribut);
+			ValueText = SubItemAttribut.Value;
+			TDLanguageRowItem Result = new TDLanguageRowItem(false,TDLanguageItemType.Value,Number,SubItemWord,Letter,ValueText,Element,SubItemAttribut);
 			Result.AddRowMultiSelectableText(Number.ToString(),MyColorText,MyColorLanguage);
 			Result.AddRowToggleSelectableText(SubItemWord,MyColorText,MyColorLanguage);
 			Result.AddRowToggleSelectableText(Letter,MyColorText,MyColorLanguage);
-			Result.AddTextEditable(WrongWord,MyColorText,MyColorEdit);
+			Result.AddTextEditable(ValueText,MyColorText,MyColorEdit);
 			return Result;
 		}
 		/// <summary>
@@ -1288,7 +1288,7 @@ namespace TDLanguageWriter
 		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
 		private TDLanguageRowItem InstallValueReferenceRowItem(Int32 Number,String Letter,XmlElement Element)
 		{
-			String WrongWord = String.Empty;
+			String ValueText = String.Empty;
 			String SubItemWord = Element.Name;
 			XmlAttribute SubItemAttribut = Element.GetAttributeNode("String");
 			if (SubItemAttribut == null)
@@ -1296,14 +1296,14 @@ namespace TDLanguageWriter
 				SubItemAttribut = MyXmlDocument.CreateAttribute("String");
 			}
 			// Text
-			WrongWord = SubItemAttribut.Value;
-			TDLanguageRowItem Result = new TDLanguageRowItem(true,TDLanguageItemType.Value,Number,SubItemWord,Letter,WrongWord,Element,SubItemAttribut);
+			ValueText = SubItemAttribut.Value;
+			TDLanguageRowItem Result = new TDLanguageRowItem(true,TDLanguageItemType.Value,Number,SubItemWord,Letter,ValueText,Element,SubItemAttribut);
 			Result.AddRowMultiSelectableText(Number.ToString(),MyColorText,MyColorReference);
 			Result.AddRowToggleSelectableText(SubItemWord,MyColorText,MyColorReference);
 			Result.AddRowToggleSelectableText(Letter,MyColorText,MyColorReference);
 			// Reference values are shown read-only, unlike concrete values, which get an editable
 			// cell.
-			Result.AddRowToggleSelectableText(WrongWord,MyColorText,MyColorReference);
+			Result.AddRowToggleSelectableText(ValueText,MyColorText,MyColorReference);
 			return Result;
 		}
 		
@@ -1603,12 +1603,12 @@ namespace TDLanguageWriter
 				// Leite den Sprachenknoten ab
 				String TempLanguage = ReferenceElement.GetAttribute("ISO");
 				XmlElement TempElement = null;
-				foreach (XmlElement TempLanguage1 in MyXmlDocument.DocumentElement.SelectNodes("*"))
+				foreach (XmlElement LanguageElement in MyXmlDocument.DocumentElement.SelectNodes("*"))
 				{
-					String Letter = TempLanguage1.GetAttribute("ISO");
+					String Letter = LanguageElement.GetAttribute("ISO");
 					if (Letter == TempLanguage)
 					{
-						TempElement = TempLanguage1;
+						TempElement = LanguageElement;
 						break;
 					}
 				}
@@ -1852,8 +1852,8 @@ namespace TDLanguageWriter
 		/// </summary>
 		private void ToolLanguageInstallLanguage()
 		{
-			String TempDefult = MyXmlDocument.DocumentElement.GetAttribute("Default");
-			TDLanguageWriterLanguageWindowArgs Args = new TDLanguageWriterLanguageWindowArgs(TempDefult,MyXmlLanguageDictionary);
+			String TempDefault = MyXmlDocument.DocumentElement.GetAttribute("Default");
+			TDLanguageWriterLanguageWindowArgs Args = new TDLanguageWriterLanguageWindowArgs(TempDefault,MyXmlLanguageDictionary);
 			if (!TDLanguageWriterLanguageWindow.ShowDialog(Args))
 			{
 				return;
@@ -2212,8 +2212,8 @@ namespace TDLanguageWriter
 			XmlElement ReferenceElement = GetReferenceModuleElement(SelectItem.Name);
 			if (IsSelectModuleReference)
 			{
-				Boolean SubElement2 = false;
-				if (!InstallMessageContentCreate(ref SubElement2,SelectItem.Name))
+				SubElement = false;
+				if (!InstallMessageContentCreate(ref SubElement,SelectItem.Name))
 				{
 					return;
 				}
@@ -2242,7 +2242,7 @@ namespace TDLanguageWriter
 					TempDllElement.AppendChild(SelectElement);
 					Update = true;
 				}
-				if (!SubElement2)
+				if (!SubElement)
 				{
 					// Aktualisiere den Anzeigebereiche
 					ColumnModuleUpdate();
@@ -2869,12 +2869,12 @@ namespace TDLanguageWriter
 				UpdateTool();
 				return;
 			}
-			String[] Thumbnails2 = TDFileThumbnailWindow.ShowDialog(TDFileThumbnailAction.SelectOne,MyOpenFilePath);
-			if (Thumbnails2 == null || Thumbnails2.Length == 0)
+			String[] OpenThumbnails = TDFileThumbnailWindow.ShowDialog(TDFileThumbnailAction.SelectOne,MyOpenFilePath);
+			if (OpenThumbnails == null || OpenThumbnails.Length == 0)
 			{
 				return;
 			}
-			if (!XmlLoad(Thumbnails2[0]))
+			if (!XmlLoad(OpenThumbnails[0]))
 			{
 				return;
 			}
@@ -4477,20 +4477,20 @@ namespace TDLanguageWriter
 			// when its String attribute is empty or absent, because GetAttribute returns an empty
 			// string for both.
 			Int32[] ReturnValue = new Int32[4];
-			foreach (XmlElement Element2 in Element.ChildNodes)
+			foreach (XmlElement DllElement in Element.ChildNodes)
 			{
 				ReturnValue[0] += 1;
 				// Auswahl
-				foreach (XmlElement Element3 in Element2.ChildNodes)
+				foreach (XmlElement ModuleElement in DllElement.ChildNodes)
 				{
 					ReturnValue[1] += 1;
 					// Hauptelement
-					foreach (XmlElement Element4 in Element3.ChildNodes)
+					foreach (XmlElement ValueElement in ModuleElement.ChildNodes)
 					{
 						ReturnValue[2] += 1;
 						// An absent attribute and an empty one are treated alike here, so newly
 						// created entries count as missing until they receive text.
-						if (Element4.GetAttribute("String") == String.Empty)
+						if (ValueElement.GetAttribute("String") == String.Empty)
 						{
 							ReturnValue[3] += 1;
 						}
@@ -4512,14 +4512,14 @@ namespace TDLanguageWriter
 			// Same rules one level shorter, for an element whose children are modules holding
 			// entries.
 			Int32[] ReturnValue = new Int32[3];
-			foreach (XmlElement Element3 in Element.ChildNodes)
+			foreach (XmlElement ModuleElement in Element.ChildNodes)
 			{
 				ReturnValue[0] += 1;
 				// Hauptelement
-				foreach (XmlElement Element4 in Element3.ChildNodes)
+				foreach (XmlElement ValueElement in ModuleElement.ChildNodes)
 				{
 					ReturnValue[1] += 1;
-					if (Element4.GetAttribute("String") == String.Empty)
+					if (ValueElement.GetAttribute("String") == String.Empty)
 					{
 						ReturnValue[2] += 1;
 					}
@@ -4538,10 +4538,10 @@ namespace TDLanguageWriter
 		{
 			// This counts only direct children, each treated as an entry with a String attribute.
 			Int32[] ReturnValue = new Int32[2];
-			foreach (XmlElement Element3 in Element.ChildNodes)
+			foreach (XmlElement ValueElement in Element.ChildNodes)
 			{
 				ReturnValue[0] += 1;
-				if (Element3.GetAttribute("String") == String.Empty)
+				if (ValueElement.GetAttribute("String") == String.Empty)
 				{
 					ReturnValue[1] += 1;
 				}
@@ -5196,7 +5196,6 @@ namespace TDLanguageWriter
 		/// <param name="SubItem">Spalteninformationen.</param>
 		private void ColumnValue_EditBeginEvent(TDColumnControl Control,TDValueArgs Args,Int32 RowIndex,TDRowItem RowItem,Int32 SubIndex,TDRowSubItem SubItem)
 		{
-			TDLanguageRowItem SelectItem = (TDLanguageRowItem)RowItem;
 			switch (SubIndex)
 			{
 				case ColumnValueIndexText:
@@ -5216,7 +5215,6 @@ namespace TDLanguageWriter
 		/// <param name="SubItem">Spalteninformationen.</param>
 		private void ColumnValue_EditEvent(TDColumnControl Control,Object Value,ref Boolean Error,Int32 RowIndex,TDRowItem RowItem,Int32 SubIndex,TDRowSubItem SubItem)
 		{
-			TDLanguageRowItem SelectItem = (TDLanguageRowItem)RowItem;
 		}
 		/// <summary>
 		/// ruft beim ndern eines Eintrages auf.
