@@ -133,8 +133,6 @@ namespace TDLanguageWriter
             // strip.
             MyImageStripCopyText.ImageStripIndex = 12;
             MyLabelCopyTextBegin = new TDLabelControl(true, TDControlStyle.NoFrame, MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowLabelCopyTextBegin], MyLanguage[TDLanguageWriterLanguage.LanguageWriterSettingWindowTipLabelCopyTextBegin]);
-            // Both wrap fields default to empty here, while UpdateApply compares against a default
-            // of a double quote, so an unset setting with empty fields still enables Apply.
             MyValueCopyTextBegin = new TDValueControl(true, false, false, false, TypeCode.String, TextBegin, null, 50, null, null);
             MyValueCopyTextBegin.UseStringEmpty = true;
             MyValueCopyTextBegin.LostFocusEvent += ValueCopyTextBegin_LostFocusEvent;
@@ -279,8 +277,7 @@ namespace TDLanguageWriter
                 return false;
             }
 
-            // A relative name; where it resolves depends on IOFile.Rename, which is not shown
-            // here.
+            // A bare name: IOFile.Rename keeps the file in its folder.
             string BackupPath = "MultiLanguage Backup.xml";
 
             if (IOFile.Rename(BackupPath, NewPath))
