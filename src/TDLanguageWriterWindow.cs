@@ -37,7 +37,7 @@ namespace TDLanguageWriter
 		private const int ColumnReferenceIndexName = 0;
 		private const int ColumnReferenceIndexLetter = 1;
 		private const int ColumnReferenceIndexCount = 2;
-		// Schaltflchen
+		// Schaltflächen
 		private const int Symbol_Open = 0;
 		private const int Symbol_Save = 1;
 		private const int Symbol_SaveTo = 2;
@@ -86,7 +86,7 @@ namespace TDLanguageWriter
 		private TDMainToolItem MyToolReferenceHide;
 		private TDMainToolItem MyToolDelete;
 		private TDMainToolItem MyToolRemove;
-		// Arbeitsflchen
+		// Arbeitsflächen
 		private TDPanelControl MyPanelLanguage;
 		private TDPanelControl MyPanelDllModule;
 		private TDPanelControl MyPanelValue;
@@ -254,7 +254,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob in der Sprachenspalte ein Element ausgewhlt wurde.
+		/// Gibt an ob in der Sprachenspalte ein Element ausgewählt wurde.
 		/// </summary>
 		private Boolean HasSelectLanguage
 		{
@@ -268,7 +268,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob in der Sprachenspalte ein Element ausgewhlt wurde.
+		/// Gibt an ob in der Sprachenspalte ein Element ausgewählt wurde.
 		/// </summary>
 		private Boolean HasSelectReference
 		{
@@ -282,7 +282,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob in der Bibliotheksspalte ein Element ausgewhlt wurde.
+		/// Gibt an ob in der Bibliotheksspalte ein Element ausgewählt wurde.
 		/// </summary>
 		private Boolean HasSelectDll
 		{
@@ -296,7 +296,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob in der Modulspalte ein Element ausgewhlt wurde.
+		/// Gibt an ob in der Modulspalte ein Element ausgewählt wurde.
 		/// </summary>
 		private Boolean HasSelectModule
 		{
@@ -310,7 +310,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob in der Wertspalte ein Element ausgewhlt wurde.
+		/// Gibt an ob in der Wertspalte ein Element ausgewählt wurde.
 		/// </summary>
 		private Boolean HasSelectValue
 		{
@@ -324,7 +324,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob die Sprachenspalte ausgewhlte Elemente mit Unterelementen besitzt.
+		/// Gibt an ob die Sprachenspalte ausgewählte Elemente mit Unterelementen besitzt.
 		/// </summary>
 		private Boolean HasSelectLanguageItems
 		{
@@ -338,7 +338,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob die Bibliotheksspalte ausgewhlt wurden.
+		/// Gibt an ob die Bibliotheksspalte ausgewählt wurden.
 		/// </summary>
 		private Boolean HasSelectDllItems
 		{
@@ -352,7 +352,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob die Modulspalte ausgewhlte Elemente besitzt.
+		/// Gibt an ob die Modulspalte ausgewählte Elemente besitzt.
 		/// </summary>
 		private Boolean HasSelectModuleItems
 		{
@@ -366,7 +366,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob eine Sprache in der Sprachenspalte ausgewhlt wurde.
+		/// Gibt an ob eine Sprache in der Sprachenspalte ausgewählt wurde.
 		/// </summary>
 		private Boolean IsLanguageSelect
 		{
@@ -380,7 +380,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob ein Element in der Referenzspalte ausgewhlt wurde.
+		/// Gibt an ob ein Element in der Referenzspalte ausgewählt wurde.
 		/// </summary>
 		private Boolean IsReferenceSelect
 		{
@@ -394,7 +394,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob eine Bibliothek in der Bibliotheksspalte ausgewhlt wurde.
+		/// Gibt an ob eine Bibliothek in der Bibliotheksspalte ausgewählt wurde.
 		/// </summary>
 		private Boolean IsDllSelect
 		{
@@ -408,7 +408,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob ein Modul in der Modulspalte ausgewhlt wurde.
+		/// Gibt an ob ein Modul in der Modulspalte ausgewählt wurde.
 		/// </summary>
 		private Boolean IsModuleSelect
 		{
@@ -422,7 +422,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob ein Wert in der Wertspalte ausgewhlt wurde.
+		/// Gibt an ob ein Wert in der Wertspalte ausgewählt wurde.
 		/// </summary>
 		private Boolean IsValueSelect
 		{
@@ -436,7 +436,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte Referenz in der Sprachenspalte zurck.
+		/// Gibt die ausgewählte Referenz in der Sprachenspalte zurück.
 		/// </summary>
 		private TDLanguageRowItem SelectLanguageItem
 		{
@@ -446,7 +446,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte Referenz in der Sprachenspalte zurck.
+		/// Gibt die ausgewählte Referenz in der Sprachenspalte zurück.
 		/// </summary>
 		private TDLanguageRowItem SelectReferenceItem
 		{
@@ -456,7 +456,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte Referenz in der Bibliotheksspalte zurck.
+		/// Gibt die ausgewählte Referenz in der Bibliotheksspalte zurück.
 		/// </summary>
 		private TDLanguageRowItem SelectDllItem
 		{
@@ -466,7 +466,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte Referenz in der Modulspalte zurck.
+		/// Gibt die ausgewählte Referenz in der Modulspalte zurück.
 		/// </summary>
 		private TDLanguageRowItem SelectModuleItem
 		{
@@ -476,7 +476,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte Referenz in der Basisspalte zurck.
+		/// Gibt die ausgewählte Referenz in der Basisspalte zurück.
 		/// </summary>
 		private TDLanguageRowItem SelectValueItem
 		{
@@ -486,7 +486,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob die Bibliotheksspalte ausgewhlte Elemente als Referenz besitzt.
+		/// Gibt an ob die Bibliotheksspalte ausgewählte Elemente als Referenz besitzt.
 		/// </summary>
 		private Boolean IsSelectDllReference
 		{
@@ -498,7 +498,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob die Modulspalte ausgewhlte Elemente als Referenz besitzt.
+		/// Gibt an ob die Modulspalte ausgewählte Elemente als Referenz besitzt.
 		/// </summary>
 		private Boolean IsSelectModuleReference
 		{
@@ -510,7 +510,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt an ob die Wertspalte ausgewhlte Elemente als Referenz besitzt.
+		/// Gibt an ob die Wertspalte ausgewählte Elemente als Referenz besitzt.
 		/// </summary>
 		private Boolean IsSelectValueReference
 		{
@@ -522,7 +522,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte URL zurck.
+		/// Gibt die ausgewählte URL zurück.
 		/// </summary>
 		private XmlElement SelectLanguageElement
 		{
@@ -534,7 +534,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte URL zurck.
+		/// Gibt die ausgewählte URL zurück.
 		/// </summary>
 		private XmlElement SelectReferenceElement
 		{
@@ -546,7 +546,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte URL ber die Bibliotheksspalte zurck.
+		/// Gibt die ausgewählte URL über die Bibliotheksspalte zurück.
 		/// </summary>
 		private XmlElement SelectDllElement
 		{
@@ -558,7 +558,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte URL ber die Modulspalte zurck.
+		/// Gibt die ausgewählte URL über die Modulspalte zurück.
 		/// </summary>
 		private XmlElement SelectModuleElement
 		{
@@ -570,7 +570,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Gibt die ausgewhlte URL ber die Basisspalte zurck.
+		/// Gibt die ausgewählte URL über die Basisspalte zurück.
 		/// </summary>
 		private XmlElement SelectValueElement
 		{
@@ -608,11 +608,11 @@ namespace TDLanguageWriter
 			MyColorEdit = 0xFFFFFFD0;
 			// No group is active until a document is loaded.
 			MyGroupIndex = Group_Nothing;
-			// Arbeitsflche: Sprache
+			// Arbeitsfläche: Sprache
 			InstallPanelLanguage();
-			// Arbeitsflche: DLL und Modul
+			// Arbeitsfläche: DLL und Modul
 			InstallPanelDllModul();
-			// Arbeitsflche: Wert
+			// Arbeitsfläche: Wert
 			InstallPanelValue();
 			// Hauptsteuerelement
 			InstallMain();
@@ -665,7 +665,7 @@ namespace TDLanguageWriter
 			MyColumnReference.ColumnAutoSize();
 			MyColumnReference.UpdateAutoSize();
 			MyColumnReference.UpdateList();
-			// Hinzufgen
+			// Hinzufügen
 			Int32 Space = TDGlobalSetting.ZoomInt32(5);
 			MyPanelLanguage.AddControl(true,TDHorizontalAlignment.Left,TDVerticalAlignment.Top,TDHorizontalAlignment.Right,TDVerticalAlignment.Middle,Space,0,0,-Space,MyColumnLanguage);
 			MyPanelLanguage.AddControl(true,TDHorizontalAlignment.Left,TDVerticalAlignment.Middle,TDHorizontalAlignment.Right,TDVerticalAlignment.Bottom,Space,0,0,Space,MyColumnReference);
@@ -701,7 +701,7 @@ namespace TDLanguageWriter
 			MyColumnModule.ColumnAutoSize();
 			MyColumnModule.UpdateAutoSize();
 			MyColumnModule.UpdateList();
-			// Hinzufgen
+			// Hinzufügen
 			Int32 Space = TDGlobalSetting.ZoomInt32(5);
 			MyPanelDllModule.AddControl(true,TDHorizontalAlignment.Left,TDVerticalAlignment.Top,TDHorizontalAlignment.Right,TDVerticalAlignment.Middle,0,0,Space,-Space,MyColumnDll);
 			MyPanelDllModule.AddControl(true,TDHorizontalAlignment.Left,TDVerticalAlignment.Middle,TDHorizontalAlignment.Right,TDVerticalAlignment.Bottom,0,0,Space,Space,MyColumnModule);
@@ -733,7 +733,7 @@ namespace TDLanguageWriter
 			MyColumnValue.ColumnAutoSize();
 			MyColumnValue.UpdateAutoSize();
 			MyColumnValue.UpdateList();
-			// Hinzufgen
+			// Hinzufügen
 			Int32 Space = TDGlobalSetting.ZoomInt32(5);
 			MyPanelValue.AddControl(true,Space,0,Space,MyLabelValueInfo.Height,MyColumnValue);
 			MyPanelValue.AddControl(true,TDHorizontalAlignment.Left,TDVerticalAlignment.Bottom,TDHorizontalAlignment.Right,TDVerticalAlignment.None,Space,MyLabelValueInfo.Height,Space,0,MyLabelValueInfo,MyLabelValueInfo.Size);
@@ -753,10 +753,10 @@ namespace TDLanguageWriter
 			// Titelbild
 			MyMainControl.MainImage = TDGlobalSetting.ZoomImage(TDLanguageWriter.Properties.Resources.ImageSoftwareSmall, TDLanguageWriter.Properties.Resources.ImageSoftwareMiddle, TDLanguageWriter.Properties.Resources.ImageSoftwareLarge, 120, 29);
 			MyMainControl.MainImageMode = TDDrawMode.Bilinear;
-			// Schaltflchenemblem
+			// Schaltflächenemblem
 			MyMainControl.ToolImage = TDGlobalSetting.ZoomImage(TDLanguageWriter.Properties.Resources.ImageLanguageWriterWindowSmall, TDLanguageWriter.Properties.Resources.ImageLanguageWriterWindowMiddle, TDLanguageWriter.Properties.Resources.ImageLanguageWriterWindowLarge, 20, 20);
 			MyMainControl.ToolImageSize = TDGlobalSetting.ZoomSize(20,20);
-			// Schaltflchen
+			// Schaltflächen
 			MyToolOpen = MyMainControl.AddToolImageButton(true,false,Symbol_Open,Symbol_Open,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueOpen]);
 			MyToolSave = MyMainControl.AddToolImageButton(true,false,Symbol_Save,Symbol_Save,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueSaveAs]);
 			MyToolSaveTo = MyMainControl.AddToolImageButton(true,false,Symbol_SaveTo,Symbol_SaveTo,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipValueSave]);
@@ -778,13 +778,13 @@ namespace TDLanguageWriter
 			MyToolReferenceHide = MyMainControl.AddToolImageButton(true,true,Symbol_ReferenceHide,Symbol_ReferenceHide,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipReferenceDisplay]);
 			MyToolDelete = MyMainControl.AddToolImageButton(true,false,Symbol_Delete,Symbol_Delete,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipDelete]);
 			MyToolRemove = MyMainControl.AddToolImageButton(true,false,Symbol_Remove,Symbol_Remove,MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowToolTipRemove]);
-			// Arbeitsflchensteuerelement
+			// Arbeitsflächensteuerelement
 			MySpliteSub = new TDSplitControl(true,MySetting.GetDouble("SubSpliterFactor",0,1,0.5),MyPanelLanguage,MyPanelDllModule);
 			MySpliteSub.SpliterFactorLast = MySetting.GetDouble("SubSpliterFactorLast",0,1,0.5);
 			MySpliteMain = new TDSplitControl(false,MySetting.GetDouble("MainSpliterFactor",0,1,0.4),MyPanelValue,MySpliteSub);
 			MySpliteMain.SpliterFactorLast = MySetting.GetDouble("MainSpliterFactorLast",0,1,0.4);
 			MyMainControl.MainControl = MySpliteMain;
-			// Berechne die Fenstergre
+			// Berechne die Fenstergröße
 			MyMinimumSize = MyMainControl.MinimumSize;
 			Size MaximumSize = TDWindowUser.GetReferenceWindowSize(new Padding(50,50,50,50),MyMinimumSize);
 			// A stored window size is limited to between the minimum size and 16000, and defaults
@@ -798,10 +798,10 @@ namespace TDLanguageWriter
 		}
 		
 		/// <summary>
-		/// Installiert die berschriebene Sprachenelemente.
+		/// Installiert die überschriebene Sprachenelemente.
 		/// </summary>
 		/// <param name="Name">Der Sprachenname.</param>
-		/// <returns>Gibt an ob berschrieben werden soll.</returns>
+		/// <returns>Gibt an ob überschrieben werden soll.</returns>
 		private Boolean InstallMessageContentOverride(String Name)
 		{
 			if (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageContentOverride],MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageTipContentOverride] + " (" + Name + ")") != DialogResult.Yes)
@@ -811,10 +811,10 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Installiert die einzufgenden Sprachenelemente.
+		/// Installiert die einzufügenden Sprachenelemente.
 		/// </summary>
 		/// <param name="Name">Der Sprachenname.</param>
-		/// <returns>Gibt an ob eingefgt werden soll.</returns>
+		/// <returns>Gibt an ob eingefügt werden soll.</returns>
 		private Boolean InstallMessageContentInsert(String Name)
 		{
 			if (TDMessageLineWindow.ShowQuestion(MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageContentInsert],MyLanguage[TDLanguageWriterLanguage.LanguageWriterWindowMessageTipContentInsert] + " (" + Name + ")") != DialogResult.Yes)
@@ -827,7 +827,7 @@ namespace TDLanguageWriter
 		/// Installiert die zu erzeugenden Sprachenelemente.
 		/// </summary>
 		/// <param name="Name">Der Sprachenname.</param>
-		/// <param name="SubElement">Gibt an ob Unterelement bercksichtigt werden sollen.</param>
+		/// <param name="SubElement">Gibt an ob Unterelement berücksichtigt werden sollen.</param>
 		/// <returns>Gibt an ob erzeugt werden soll.</returns>
 		private Boolean InstallMessageContentCreate(ref Boolean SubElement,String Name)
 		{
@@ -873,9 +873,9 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Installiert ein gewhltes Element.
+		/// Installiert ein gewähltes Element.
 		/// </summary>
-		/// <param name="Override">Bestt das berschreiben.</param>
+		/// <param name="Override">Bestt das Überschreiben.</param>
 		/// <param name="Element">Das Zielelement.</param>
 		/// <param name="ReferenceElement">Das Basiselement.</param>
 		/// <param name="Update">Wird ein Updelement erkannt, kann es umgesetzt werden.</param>
@@ -885,7 +885,7 @@ namespace TDLanguageWriter
 			XmlElement TempElement;
 			XmlAttribute SetAttribute;
 			XmlElement NewElement;
-			// Prfe neue Knoten
+			// Prüfe neue Knoten
 			foreach (XmlNode TempReference in ReferenceElement.ChildNodes)
 			{
 				// Finde das Unterelemente
@@ -938,11 +938,11 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Installiert ein gewhltes Element.
+		/// Installiert ein gewähltes Element.
 		/// </summary>
-		/// <param name="ShowMessage">Besttigung erforderlich.</param>
-		/// <param name="SubElement">berschreiben mit Unterelementen.</param>
-		/// <param name="Override">Fr Unterelementen bestehendes berschreiben.</param>
+		/// <param name="ShowMessage">Bestätigung erforderlich.</param>
+		/// <param name="SubElement">Überschreiben mit Unterelementen.</param>
+		/// <param name="Override">Für Unterelementen bestehendes Überschreiben.</param>
 		/// <param name="Element">Das Zielelement.</param>
 		/// <param name="ReferenceElement">Das Basiselement.</param>
 		/// <param name="Update">Wird ein Updelement erkannt, kann es umgesetzt werden.</param>
@@ -950,7 +950,7 @@ namespace TDLanguageWriter
 		{
 			XmlNodeList SelectElements;
 			XmlElement TempElement;		
-			// Prfe neue Knoten
+			// Prüfe neue Knoten
 			foreach (XmlElement TempReference in ReferenceElement.ChildNodes)
 			{
 				// Finde das Unterelemente
@@ -1010,10 +1010,10 @@ namespace TDLanguageWriter
 		/// <summary>
 		/// Installiert ein neues Element.
 		/// </summary>
-		/// <param name="MessageInsert">Einfgen mit nachfragen.</param>
-		/// <param name="Insert">Einfgen ohne nachfragen.</param>
-		/// <param name="MessageOverride">berschreiben mit nachfragen.</param>
-		/// <param name="Override">berschreiben ohne nachfragen.</param>
+		/// <param name="MessageInsert">Einfügen mit nachfragen.</param>
+		/// <param name="Insert">Einfügen ohne nachfragen.</param>
+		/// <param name="MessageOverride">Überschreiben mit nachfragen.</param>
+		/// <param name="Override">Überschreiben ohne nachfragen.</param>
 		/// <param name="Element">Das Zielelement.</param>
 		/// <param name="ReferenceElement">Das Basiselement.</param>
 		/// <param name="Update">Wird ein Updelement erkannt, kann es umgesetzt werden.</param>
@@ -1023,7 +1023,7 @@ namespace TDLanguageWriter
 			XmlElement TempElement;
 			XmlAttribute SetAttribute;
 			String TempText;
-			// Prfe neue Knoten
+			// Prüfe neue Knoten
 			foreach (XmlElement TempReference in ReferenceElement.ChildNodes)
 			{
 				// Finde das Unterelemente
@@ -1043,7 +1043,7 @@ namespace TDLanguageWriter
 					}
 					else
 					{
-						// Name bestimmt bernehmen
+						// Name bestimmt übernehmen
 						if (MessageOverride)
 						{
 							// Only the first collision asks the user. The answer is written back
@@ -1052,7 +1052,7 @@ namespace TDLanguageWriter
 							MessageOverride = false;
 							Override = InstallMessageContentOverride(TempReference.Name);
 						}
-						// bernehme Wert
+						// Übernehme Wert
 						if (Override)
 						{
 							SetAttribute = TempElement.GetAttributeNode("String");
@@ -1093,12 +1093,12 @@ namespace TDLanguageWriter
 		/// <summary>
 		/// Installiert ein neues Element.
 		/// </summary>
-		/// <param name="MessageInsert">Einfgen mit nachfragen.</param>
-		/// <param name="Insert">Einfgen ohne nachfragen.</param>
-		/// <param name="MessageOverride">berschreiben mit nachfragen.</param>
-		/// <param name="Override">berschreiben ohne nachfragen.</param>
-		/// <param name="SelectElement">Der ausgewhlte Element oder 0.</param>
-		/// <param name="ParentElement">Der bergeordnete Zielelement.</param>
+		/// <param name="MessageInsert">Einfügen mit nachfragen.</param>
+		/// <param name="Insert">Einfügen ohne nachfragen.</param>
+		/// <param name="MessageOverride">Überschreiben mit nachfragen.</param>
+		/// <param name="Override">Überschreiben ohne nachfragen.</param>
+		/// <param name="SelectElement">Der ausgewählte Element oder 0.</param>
+		/// <param name="ParentElement">Der übergeordnete Zielelement.</param>
 		/// <param name="ReferenceElement">Das Basiselement.</param>
 		/// <param name="Update">Wird ein Updelement erkannt, kann es umgesetzt werden.</param>
 		private void InstallElementInsert(Boolean MessageInsert,Boolean Insert,Boolean MessageOverride,Boolean Override,XmlElement SelectElement,XmlElement ParentElement,XmlElement ReferenceElement,ref Boolean Update)
@@ -1108,7 +1108,7 @@ namespace TDLanguageWriter
 			// match is merged, and no match is appended whole after confirmation.
 			if (SelectElement == null)
 			{
-				// Ausgewhlter Knoten
+				// Ausgewählter Knoten
 				SelectElements = ParentElement.GetElementsByTagName(ReferenceElement.Name);
 				if (SelectElements != null && SelectElements.Count == 1)
 				{
@@ -1137,7 +1137,7 @@ namespace TDLanguageWriter
 			}
 			else
 			{
-				// Unterknoten des ausgewhlten Knoten
+				// Unterknoten des ausgewählten Knoten
 				InstallElementInsert(MessageInsert,Insert,ref MessageOverride,ref Override,SelectElement,ReferenceElement,ref Update);
 			}
 		}
@@ -1147,7 +1147,7 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Sprach - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallLanguageRowItem(String Letter,XmlElement Element)
 		{
 			TDLanguageRowItem Result = new TDLanguageRowItem(TDLanguageItemType.Language,null,Letter,Element);
@@ -1170,7 +1170,7 @@ namespace TDLanguageWriter
 		/// <param name="IsFile">Gibt an ob die Referenz von einer Referenzdatei stammt.</param>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Sprach - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallReferenceRowItem(Boolean IsFile,String Letter,XmlElement Element)
 		{
 			TDLanguageRowItem Result = new TDLanguageRowItem(IsFile,TDLanguageItemType.Reference,null,Letter,Element);
@@ -1197,7 +1197,7 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Dll - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallDllRowItem(String Letter,XmlElement Element)
 		{
 			String SubItemWord = Element.Name;
@@ -1212,7 +1212,7 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Dll - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallDllReferenceRowItem(String Letter,XmlElement Element)
 		{
 			String SubItemWord = Element.Name;
@@ -1227,7 +1227,7 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Dll - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallModuleRowItem(String Letter,XmlElement Element)
 		{
 			String SubItemWord = Element.Name;
@@ -1242,7 +1242,7 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Dll - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallModuleReferenceRowItem(String Letter,XmlElement Element)
 		{
 			String SubItemWord = Element.Name;
@@ -1258,7 +1258,7 @@ namespace TDLanguageWriter
 		/// <param name="Number">Die Nummer.</param>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Dll - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallValueRowItem(Int32 Number,String Letter,XmlElement Element)
 		{
 			String ValueText = String.Empty;
@@ -1285,7 +1285,7 @@ namespace TDLanguageWriter
 		/// <param name="Number">Die Nummer.</param>
 		/// <param name="Letter">Die Sprache.</param>
 		/// <param name="Element">Die Dll - Url.</param>
-		/// <returns>Gibt die erzeugten Zeile zurck.</returns>
+		/// <returns>Gibt die erzeugten Zeile zurück.</returns>
 		private TDLanguageRowItem InstallValueReferenceRowItem(Int32 Number,String Letter,XmlElement Element)
 		{
 			String ValueText = String.Empty;
@@ -1311,7 +1311,7 @@ namespace TDLanguageWriter
 		/// Zeigt Textimporte an.
 		/// </summary>
 		/// <param name="NewCount">Anzahl der zu importierenden Elemente.</param>
-		/// <param name="Count">Anzahl der einzufgenden Elemente.</param>
+		/// <param name="Count">Anzahl der einzufügenden Elemente.</param>
 		/// <param name="Name">Name des zu programmierenden Elemente.</param>
 		private void ShowMessageCopyTextCount(Int32 NewCount,Int32 Count,String Name)
 		{
@@ -1366,12 +1366,12 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Gibt den Sprachenelement zum kopieren oder einfgen.
+		/// Gibt den Sprachenelement zum kopieren oder einfügen.
 		/// </summary>
 		/// <param name="Format">Spalte zum kopieren von Bibliotheken.</param>
-		/// <param name="SelectElement">Ausgewhlter Element.</param>
-		/// <param name="ReferenceElement">Zurckgegeben Element.</param>
-		/// <returns>Gibt an ob das Element zurckgegeben wird.</returns>
+		/// <param name="SelectElement">Ausgewählter Element.</param>
+		/// <param name="ReferenceElement">Zurückgegeben Element.</param>
+		/// <returns>Gibt an ob das Element zurückgegeben wird.</returns>
 		private Boolean GetElementFromClipboard(String Format,XmlElement SelectElement,out XmlElement ReferenceElement)
 		{
 			ReferenceElement = null;
@@ -1391,7 +1391,7 @@ namespace TDLanguageWriter
 					// Es konnte nicht gefunden werden
 					return false;
 				}
-				// ffne Lesemodus
+				// Öffne Lesemodus
 				XmlReader TempReader = XmlReader.Create(TempStream);
 				// The clipboard stream is read node by node, so several top-level elements can be
 				// pasted. The last element read is kept when none matches the selected name.
@@ -1399,11 +1399,11 @@ namespace TDLanguageWriter
 				{
 					return false;
 				}
-				// Prfe alle Knoten
+				// Prüfe alle Knoten
 				XmlNode NextNode = MyXmlDocument.ReadNode(TempReader);
 				while (NextNode != null)
 				{
-					// Prfe auf Knotentyp
+					// Prüfe auf Knotentyp
 					if (NextNode.NodeType == XmlNodeType.Element)
 					{
 						// Takt gefunden
@@ -1440,12 +1440,12 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Gibt die ganze Datei als Sprachenelement zum kopieren oder einfgen.
+		/// Gibt die ganze Datei als Sprachenelement zum kopieren oder einfügen.
 		/// </summary>
 		/// <param name="Format">Spalte zum kopieren von Bibliotheken.</param>
-		/// <param name="SelectElement">Ausgewhlter Element.</param>
-		/// <param name="ReferenceElement">Zurckgegeben Element.</param>
-		/// <returns>Gibt an ob das Element zurckgegeben wird.</returns>
+		/// <param name="SelectElement">Ausgewählter Element.</param>
+		/// <param name="ReferenceElement">Zurückgegeben Element.</param>
+		/// <returns>Gibt an ob das Element zurückgegeben wird.</returns>
 		private Boolean GetDocumentElementFromClipboard(String Format,XmlElement SelectElement,out XmlElement ReferenceElement)
 		{
 			ReferenceElement = null;
@@ -1475,10 +1475,10 @@ namespace TDLanguageWriter
 				ReferenceDocument.XmlResolver = null;
 				// Lade das Dokument
 				ReferenceDocument.Load(TempStream);
-				// Prfe alle Knoten
+				// Prüfe alle Knoten
 				foreach (XmlNode NextNode in ReferenceDocument.ChildNodes)
 				{
-					// Prfe auf Knotentyp
+					// Prüfe auf Knotentyp
 					if (NextNode.NodeType == XmlNodeType.Element)
 					{
 						// Takt gefunden
@@ -1510,7 +1510,7 @@ namespace TDLanguageWriter
 		}
 		
 		/// <summary>
-		/// Prft ob der Sprachentext eine Sprache ist und beschreibt sie.
+		/// Prüft ob der Sprachentext eine Sprache ist und beschreibt sie.
 		/// </summary>
 		/// <param name="Element">Der Sprachenelement.</param>
 		/// <returns>Gibt den Namen der Sprache.</returns>
@@ -1573,14 +1573,14 @@ namespace TDLanguageWriter
 			XmlWriter TempWriter = XmlWriter.Create(TempMemory);
 			SelectElement.WriteTo(TempWriter);
 			TempWriter.Close();
-			// Prfe ob die Datei erfolgreich erzeugt wurde
+			// Prüfe ob die Datei erfolgreich erzeugt wurde
 			TempObject.SetData("TDLanguageWriterMain",TempMemory);
 			// Passing false means the data is not kept after the application exits. The custom
 			// format name keeps language pastes apart from library, module and value pastes.
 			Clipboard.SetDataObject(TempObject,false);
 		}
 		/// <summary>
-		/// Fgt den kopierten Referenzelement.
+		/// Fügt den kopierten Referenzelement.
 		/// </summary>
 		private Boolean ToolLanguageInsert()
 		{
@@ -1590,7 +1590,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe den Turbo Referenz Dokument
+			// Prüfe den Turbo Referenz Dokument
 			if (ReferenceElement == null)
 			{
 				return true;
@@ -1702,7 +1702,7 @@ namespace TDLanguageWriter
 			Clipboard.SetText(Text);
 		}
 		/// <summary>
-		/// Fgt alle Referenztexte ein.
+		/// Fügt alle Referenztexte ein.
 		/// </summary>
 		private Boolean ToolLanguageInsertText()
 		{
@@ -1723,7 +1723,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe Menge der Text
+			// Prüfe Menge der Text
 			Int32 Count = 0;
 			foreach (XmlElement LanguageElement in SelectElement.ChildNodes)
 			{
@@ -1795,7 +1795,7 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Lscht Referenztext.
+		/// Löscht Referenztext.
 		/// </summary>
 		private void ToolLanguageDelete()
 		{
@@ -1899,7 +1899,7 @@ namespace TDLanguageWriter
 			XmlWriter TempWriter = XmlWriter.Create(TempMemory);
 			SelectElement.WriteTo(TempWriter);
 			TempWriter.Close();
-			// Prfe ob die Datei erfolgreich erzeugt wurde
+			// Prüfe ob die Datei erfolgreich erzeugt wurde
 			TempObject.SetData("TDLanguageWriterMain",TempMemory);
 			Clipboard.SetDataObject(TempObject,false);
 		}
@@ -1918,7 +1918,7 @@ namespace TDLanguageWriter
 			{
 				return;
 			}
-			// Prfe Bibliothekenreferenz
+			// Prüfe Bibliothekenreferenz
 			if (SelectItem == null)
 			{
 				InstallElementEmpty(true,SubElement,false,SelectLanguageElement,SelectReferenceElement,ref Update);
@@ -1936,7 +1936,7 @@ namespace TDLanguageWriter
 			// same name is found or created in the selected language first.
 			if (IsSelectDllReference)
 			{
-				// Erzeuge ausgewhlten Knoten
+				// Erzeuge ausgewählten Knoten
 				ReferenceElement = SelectDllElement;
 				XmlElement TempLanguageElement = SelectLanguageElement;
 				XmlNodeList SelectElements = TempLanguageElement.GetElementsByTagName(ReferenceElement.Name);
@@ -1974,7 +1974,7 @@ namespace TDLanguageWriter
 					return;
 				}
 			}
-			// Rekursion ber alle Referenz - Knoten
+			// Rekursion über alle Referenz - Knoten
 			InstallElementEmpty(MessageOverride,SubElement,Override,SelectElement,ReferenceElement,ref Update);
 			// Aktualisiere Anzeige
 			if (Update)
@@ -2008,12 +2008,12 @@ namespace TDLanguageWriter
 			XmlWriter TempWriter = XmlWriter.Create(TempMemory);
 			SelectElement.WriteTo(TempWriter);
 			TempWriter.Close();
-			// Prfe ob die Datei erfolgreich erzeugt wurde
+			// Prüfe ob die Datei erfolgreich erzeugt wurde
 			TempObject.SetData("TDLanguageWriterDll",TempMemory);
 			Clipboard.SetDataObject(TempObject,false);
 		}
 		/// <summary>
-		/// Fgt den kopierten Referenzelement.
+		/// Fügt den kopierten Referenzelement.
 		/// </summary>
 		private Boolean ToolDllInsert()
 		{
@@ -2023,7 +2023,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe den Turbo Referenz Dokument
+			// Prüfe den Turbo Referenz Dokument
 			if (ReferenceElement == null)
 			{
 				return true;
@@ -2069,7 +2069,7 @@ namespace TDLanguageWriter
 			Clipboard.SetText(Text);
 		}
 		/// <summary>
-		/// Fgt alle Referenztexte ein.
+		/// Fügt alle Referenztexte ein.
 		/// </summary>
 		private Boolean ToolDllInsertText()
 		{
@@ -2088,7 +2088,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe Menge der Text
+			// Prüfe Menge der Text
 			Int32 Count = 0;
 			foreach (XmlElement FolderElement in SelectElement.ChildNodes)
 			{
@@ -2141,7 +2141,7 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Lscht Referenztext.
+		/// Löscht Referenztext.
 		/// </summary>
 		private void ToolDllDelete()
 		{
@@ -2185,7 +2185,7 @@ namespace TDLanguageWriter
 			Boolean Override = false;
 			Boolean Update = false;
 			Boolean SubElement;
-			// Prfe Bibliothekenreferenz
+			// Prüfe Bibliothekenreferenz
 			XmlElement SelectElement;
 			if (SelectItem == null)
 			{
@@ -2217,7 +2217,7 @@ namespace TDLanguageWriter
 				{
 					return;
 				}
-				// Erzeuge ausgewhlten Knoten
+				// Erzeuge ausgewählten Knoten
 				ReferenceElement = SelectModuleElement;
 				XmlElement TempDllElement = SelectDllElement;
 				XmlNodeList SelectElements = TempDllElement.GetElementsByTagName(ReferenceElement.Name);
@@ -2253,7 +2253,7 @@ namespace TDLanguageWriter
 					return;
 				}
 			}
-			// Rekursion ber alle Referenz - Knoten
+			// Rekursion über alle Referenz - Knoten
 			InstallElementEmpty(MessageOverride,false,Override,SelectElement,ReferenceElement,ref Update);
 			// Aktualisiere Anzeige
 			if (Update)
@@ -2287,12 +2287,12 @@ namespace TDLanguageWriter
 			XmlWriter TempWriter = XmlWriter.Create(TempMemory);
 			SelectElement.WriteTo(TempWriter);
 			TempWriter.Close();
-			// Prfe ob die Datei erfolgreich erzeugt wurde
+			// Prüfe ob die Datei erfolgreich erzeugt wurde
 			TempObject.SetData("TDLanguageWriterModule",TempMemory);
 			Clipboard.SetDataObject(TempObject,false);
 		}
 		/// <summary>
-		/// Fgt den kopierten Referenzelement.
+		/// Fügt den kopierten Referenzelement.
 		/// </summary>
 		private Boolean ToolModuleInsert()
 		{
@@ -2302,7 +2302,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe den Turbo Referenz Dokument
+			// Prüfe den Turbo Referenz Dokument
 			if (ReferenceElement == null)
 			{
 				return true;
@@ -2345,7 +2345,7 @@ namespace TDLanguageWriter
 			Clipboard.SetText(Text);
 		}
 		/// <summary>
-		/// Fgt alle Referenztexte ein.
+		/// Fügt alle Referenztexte ein.
 		/// </summary>
 		private Boolean ToolModuleInsertText()
 		{
@@ -2364,7 +2364,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe Menge der Text
+			// Prüfe Menge der Text
 			Int32 Count = SelectElement.ChildNodes.Count;
 			if (Count != ValueTextArray.Length)
 			{
@@ -2401,7 +2401,7 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Lscht Referenztext.
+		/// Löscht Referenztext.
 		/// </summary>
 		private void ToolModuleDelete()
 		{
@@ -2443,7 +2443,7 @@ namespace TDLanguageWriter
 			Boolean MessageOverride = true;
 			Boolean Override = false;
 			Boolean Update = false;
-			// Prfe Bibliothekenreferenz
+			// Prüfe Bibliothekenreferenz
 			XmlElement SelectElement = SelectModuleElement;
 			XmlElement ReferenceElement;
 			if (!IsValueSelect)
@@ -2468,7 +2468,7 @@ namespace TDLanguageWriter
 				// rows are cleared when the user agrees to override.
 				if (SelectItem.IsReference)
 				{
-					// Erzeuge ausgewhlten Knoten
+					// Erzeuge ausgewählten Knoten
 					SelectElements = SelectElement.GetElementsByTagName(SelectItem.Name);
 					if (SelectElements != null && SelectElements.Count == 1)
 					{
@@ -2504,7 +2504,7 @@ namespace TDLanguageWriter
 					}
 				}
 			}
-			// Rekursion ber alle Referenz - Knoten
+			// Rekursion über alle Referenz - Knoten
 			if (Update)
 			{
 				ColumnValueUpdate();
@@ -2546,7 +2546,7 @@ namespace TDLanguageWriter
 			Clipboard.SetDataObject(TempObject,false);
 		}
 		/// <summary>
-		/// Fgt den kopierten Referenzelement.
+		/// Fügt den kopierten Referenzelement.
 		/// </summary>
 		private Boolean ToolValueInsert()
 		{
@@ -2556,7 +2556,7 @@ namespace TDLanguageWriter
 			{
 				return false;
 			}
-			// Prfe den Turbo Referenz Dokument
+			// Prüfe den Turbo Referenz Dokument
 			if (ReferenceElement == null)
 			{
 				return true;
@@ -2571,7 +2571,7 @@ namespace TDLanguageWriter
 			XmlAttribute SetAttribute;
 			foreach (XmlElement TempElement in ReferenceElement.ChildNodes)
 			{
-				// Prfe Elemente in Konkretem
+				// Prüfe Elemente in Konkretem
 				SelectModuleElements = SelectModule.Element.GetElementsByTagName(TempElement.Name);
 				if (SelectModuleElements != null && SelectModuleElements.Count == 1)
 				{
@@ -2662,7 +2662,7 @@ namespace TDLanguageWriter
 			Clipboard.SetText(Text);
 		}
 		/// <summary>
-		/// Fgt alle Referenztexte ein.
+		/// Fügt alle Referenztexte ein.
 		/// </summary>
 		private Boolean ToolValueInsertText()
 		{
@@ -2677,7 +2677,7 @@ namespace TDLanguageWriter
 				return false;
 			}
 			Int32 Count = 0;
-			// Prfe Menge der Text
+			// Prüfe Menge der Text
 			foreach (TDLanguageRowItem SelectItem in MyColumnValue.RowSelectList)
 			{
 				if (!SelectItem.IsReference)
@@ -2689,7 +2689,7 @@ namespace TDLanguageWriter
 			// none are selected.
 			if (Count == 0)
 			{
-				// Einfgen an alle Zeilen
+				// Einfügen an alle Zeilen
 				foreach (TDLanguageRowItem SelectItem in MyColumnValue)
 				{
 					if (!SelectItem.IsReference)
@@ -2706,7 +2706,7 @@ namespace TDLanguageWriter
 			Int32 Index = 0;
 			if (MyColumnValue.RowSelectCount == 0)
 			{
-				// Einfgen an alle Zeilen
+				// Einfügen an alle Zeilen
 				foreach (TDLanguageRowItem SelectItem in MyColumnValue)
 				{
 					if (!SelectItem.IsReference)
@@ -2735,7 +2735,7 @@ namespace TDLanguageWriter
 			}
 			else
 			{
-				// Einfgen an selektierte Zeilen
+				// Einfügen an selektierte Zeilen
 				foreach (TDLanguageRowItem SelectItem in MyColumnValue.RowSelectList)
 				{
 					if (!SelectItem.IsReference)
@@ -2768,7 +2768,7 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// Lscht Referenztext.
+		/// Löscht Referenztext.
 		/// </summary>
 		private void ToolValueDelete()
 		{
@@ -2816,7 +2816,7 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// ndert die Einstellungen.
+		/// Ändert die Einstellungen.
 		/// </summary>
 		private void ToolValueSetting()
 		{
@@ -2828,7 +2828,7 @@ namespace TDLanguageWriter
 			// Kopieren
 			MyCopyTextBegin = TempSetting.GetString("TextBegin",String.Empty);
 			MyCopyTextEnd = TempSetting.GetString("TextEnd",String.Empty);
-			// ffne die Startdatei
+			// Öffne die Startdatei
 			if (TempSetting.GetBoolean("XmlFileOpen",false))
 			{
 				String Path = TempSetting.GetString("XmlFilePath",String.Empty);
@@ -2843,7 +2843,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// ffnet Dokument.
+		/// Öffnet Dokument.
 		/// </summary>
 		private void ToolOpen()
 		{
@@ -2908,7 +2908,7 @@ namespace TDLanguageWriter
 			XmlSave(MySaveFilePath);
 		}
 		/// <summary>
-		/// ndert die Einstellungen.
+		/// Ändert die Einstellungen.
 		/// </summary>
 		private void ToolSetting()
 		{
@@ -2920,7 +2920,7 @@ namespace TDLanguageWriter
 			// Kopieren
 			MyCopyTextBegin = TempSetting.GetString("TextBegin",String.Empty);
 			MyCopyTextEnd = TempSetting.GetString("TextEnd",String.Empty);
-			// ffne die Startdatei
+			// Öffne die Startdatei
 			if (TempSetting.GetBoolean("XmlFileOpen",false))
 			{
 				String Path = TempSetting.GetString("XmlFilePath",String.Empty);
@@ -2935,7 +2935,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// ndert die Gruppe.
+		/// Ändert die Gruppe.
 		/// </summary>
 		/// <param name="Index">Index der Anzeige.</param>
 		private void ToolGroup(Int32 Index)
@@ -2946,31 +2946,31 @@ namespace TDLanguageWriter
 			switch (MyGroupIndex)
 			{
 				case Group_Language:
-					//Alte Schaltflche whlen
+					//Alte Schaltfläche wählen
 					MyToolGroupLanguage.Select = false;
 					// Hebe Markierung auf
 					MyColumnLanguage.ResetColumnColor();
 					break;
 				case Group_Reference:
-					//Alte Schaltflche whlen
+					//Alte Schaltfläche wählen
 					MyToolGroupReference.Select = false;
 					// Hebe Markierung auf
 					MyColumnReference.ResetColumnColor();
 					break;
 				case Group_Library:
-					//Alte Schaltflche whlen
+					//Alte Schaltfläche wählen
 					MyToolGroupLibrary.Select = false;
 					// Hebe Markierung auf
 					MyColumnDll.ResetColumnColor();
 					break;
 				case Group_Module:
-					//Alte Schaltflche whlen
+					//Alte Schaltfläche wählen
 					MyToolGroupModule.Select = false;
 					// Hebe Markierung auf
 					MyColumnModule.ResetColumnColor();
 					break;
 				case Group_Value:
-					//Alte Schaltflche whlen
+					//Alte Schaltfläche wählen
 					MyToolGroupValue.Select = false;
 					// Hebe Markierung auf
 					MyColumnValue.ResetColumnColor();
@@ -2980,13 +2980,13 @@ namespace TDLanguageWriter
 			switch (Index)
 			{
 				case Group_Language:
-					//Neue Schaltflche whlen
+					//Neue Schaltfläche wählen
 					MyToolGroupLanguage.Select = true;
 					// Zeige dort die Markierung
 					ShowColumn = MyColumnLanguage;
 					break;
 				case Group_Reference:
-					//Neue Schaltflche whlen
+					//Neue Schaltfläche wählen
 					MyToolGroupReference.Select = true;
 					// Zeige dort die Markierung
 					if (MyColumnReference.Enabled)
@@ -2995,19 +2995,19 @@ namespace TDLanguageWriter
 					}
 					break;
 				case Group_Library:
-					//Neue Schaltflche whlen
+					//Neue Schaltfläche wählen
 					MyToolGroupLibrary.Select = true;
 					// Zeige dort die Markierung
 					ShowColumn = MyColumnDll;
 					break;
 				case Group_Module:
-					//Neue Schaltflche whlen
+					//Neue Schaltfläche wählen
 					MyToolGroupModule.Select = true;
 					// Zeige dort die Markierung
 					ShowColumn = MyColumnModule;
 					break;
 				case Group_Value:
-					//Neue Schaltflche whlen
+					//Neue Schaltfläche wählen
 					MyToolGroupValue.Select = true;
 					// Zeige dort die Markierung
 					ShowColumn = MyColumnValue;
@@ -3070,7 +3070,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Fgt etwas ein.
+		/// Fügt etwas ein.
 		/// </summary>
 		private void ToolInsert()
 		{
@@ -3116,7 +3116,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Fgt der Textteil ein.
+		/// Fügt der Textteil ein.
 		/// </summary>
 		private void ToolInsertText()
 		{
@@ -3139,7 +3139,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Lsche den Textteil.
+		/// Lösche den Textteil.
 		/// </summary>
 		private void ToolDelete()
 		{
@@ -3162,7 +3162,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// Entfernt den Bereich vollstndig.
+		/// Entfernt den Bereich vollständig.
 		/// </summary>
 		private void ToolRemove()
 		{
@@ -3202,7 +3202,7 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// Aktualisiert alle Schaltflchen.
+		/// Aktualisiert alle Schaltflächen.
 		/// </summary>
 		private void UpdateTool()
 		{
@@ -3314,7 +3314,7 @@ namespace TDLanguageWriter
 				// concrete.
 				if (SelectColumn.RowSelectCount > 0)
 				{
-					// Es ist wenigstens ein Eintrag vorhanden bei dem der Wert gelscht werden kann
+					// Es ist wenigstens ein Eintrag vorhanden bei dem der Wert gelöscht werden kann
 					foreach (TDLanguageRowItem SelectItem in SelectColumn.RowSelectList)
 					{
 						if (!SelectItem.IsReference)
@@ -3350,7 +3350,7 @@ namespace TDLanguageWriter
 							IsChildElement = true;
 						}
 					}
-					// Es sind Elemente ausgewhlt, sie knnen kopiert werden
+					// Es sind Elemente ausgewählt, sie können kopiert werden
 					TempEnabled = true;
 				}
 				// Nur bei konkreten Spalten
@@ -3569,7 +3569,7 @@ namespace TDLanguageWriter
 				// Referenzspalte wird nur bei einer Sprache benutzt
 				if (HasReferenceItems)
 				{
-					// Stze lschen
+					// Sätze löschen
 					ColumnReferenceClear(true);
 				}
 				return;
@@ -3740,7 +3740,7 @@ namespace TDLanguageWriter
 				// Bibliothekenspalte wird nur bei einer Sprache benutzt
 				if (HasDllItems)
 				{
-					// Bibliothekenliste lschen
+					// Bibliothekenliste löschen
 					ColumnDllClear(true);
 				}
 				return;
@@ -3927,10 +3927,10 @@ namespace TDLanguageWriter
 			// element of its own in the edited document.
 			if (!IsDllSelect || IsSelectDllReference)
 			{
-				// Modulspalte wird nur bei einer ausgewhlten Bibliothek benutzt
+				// Modulspalte wird nur bei einer ausgewählten Bibliothek benutzt
 				if (HasModuleItems)
 				{
-					// Bibliothekenliste lschen
+					// Bibliothekenliste löschen
 					ColumnModuleClear(true);
 				}
 				return;
@@ -4128,7 +4128,7 @@ namespace TDLanguageWriter
 				// Wertspalte wird nur bei einer Selektion benutzt
 				if (HasValueItems)
 				{
-					// Modulliste lschen
+					// Modulliste löschen
 					ColumnValueClear(true);
 				}
 				return;
@@ -4240,7 +4240,7 @@ namespace TDLanguageWriter
 		}
 		
 		/// <summary>
-		/// ffnet und prft XML - Dokument.
+		/// Öffnet und prüft XML - Dokument.
 		/// </summary>
 		/// <param name="Path">Der Dateipfad.</param>
 		/// <returns>Gibt an ob das Dokument eine korrekte Struktur hat.</returns>
@@ -4258,7 +4258,7 @@ namespace TDLanguageWriter
 			Dictionary<String,XmlElement> TempDictionary = new Dictionary<String,XmlElement>();
 			try
 			{
-				// ffne das Dokument
+				// Öffne das Dokument
 				TempDocument.Load(Path);
 				// Lese die Knoten
 				XmlElement SidElement = TempDocument.DocumentElement;
@@ -4318,7 +4318,7 @@ namespace TDLanguageWriter
 			return true;
 		}
 		/// <summary>
-		/// ffnet und prft XML - Referenzdokument.
+		/// Öffnet und prüft XML - Referenzdokument.
 		/// </summary>
 		/// <param name="Path">Der Dateipfad.</param>
 		/// <returns>Gibt an ob das Dokument eine korrekte Struktur hat.</returns>
@@ -4336,7 +4336,7 @@ namespace TDLanguageWriter
 			Dictionary<String,XmlElement> TempDictionary = new Dictionary<String,XmlElement>();
 			try
 			{
-				// ffne das Dokument
+				// Öffne das Dokument
 				TempDocument.Load(Path);
 				// Lese die Knoten
 				XmlElement SidElement = TempDocument.DocumentElement;
@@ -4398,7 +4398,7 @@ namespace TDLanguageWriter
 				{
 					// Speichere die Werte in Sid-Document
 					MyXmlDocument.WriteTo(TempWriter);
-					// Schlieen
+					// Schließen
 					TempWriter.Close();
 				}
 			}
@@ -4416,7 +4416,7 @@ namespace TDLanguageWriter
 		/// <summary>
 		/// Speichert XML - Dokument in den Speicher.
 		/// </summary>
-		/// <returns>Gibt die Grsse zurck.</returns>
+		/// <returns>Gibt die Grösse zurück.</returns>
 		private Int64 XmlSaveMemory()
 		{
 			try
@@ -4465,12 +4465,12 @@ namespace TDLanguageWriter
 		/// <summary>
 		/// Gibt die Anzahl der Sprach - URLs an.
 		/// </summary>
-		/// <param name="Element">Zu zhlende URL.</param>
+		/// <param name="Element">Zu zählende URL.</param>
 		/// <returns>
 		/// <para>Sprachanzahl:         Index 0</para>
 		/// <para>Hauptlanguage:        Index 1</para>
-		/// <para>Alle Wrter           Index 2</para>
-		/// <para>Fehlende Stze        Index 3</para></returns>
+		/// <para>Alle Wörter           Index 2</para>
+		/// <para>Fehlende Sätze        Index 3</para></returns>
 		private Int32[] XmlElementLanguageCountArray(XmlElement Element)
 		{
 			// The counts walk three fixed levels under the element. An entry counts as missing
@@ -4502,11 +4502,11 @@ namespace TDLanguageWriter
 		/// <summary>
 		/// Gibt die Anzahl der Module an.
 		/// </summary>
-		/// <param name="Element">Zu zhlende URL.</param>
+		/// <param name="Element">Zu zählende URL.</param>
 		/// <returns>
 		/// <para>Bibliotheksanzahl:    Index 0</para>
-		/// <para>Alle Wrter           Index 1</para>
-		/// <para>Fehlende Stze        Index 2</para></returns>
+		/// <para>Alle Wörter           Index 1</para>
+		/// <para>Fehlende Sätze        Index 2</para></returns>
 		private Int32[] XmlElementDllCountArray(XmlElement Element)
 		{
 			// Same rules one level shorter, for an element whose children are modules holding
@@ -4530,10 +4530,10 @@ namespace TDLanguageWriter
 		/// <summary>
 		/// Gibt die Anzahl der Module an.
 		/// </summary>
-		/// <param name="Element">Zu zhlende URL.</param>
+		/// <param name="Element">Zu zählende URL.</param>
 		/// <returns>
 		/// <para>Modulanzahl:          Index 0</para>
-		/// <para>Fehlende Stze        Index 1</para></returns>
+		/// <para>Fehlende Sätze        Index 1</para></returns>
 		private Int32[] XmlElementModuleCountArray(XmlElement Element)
 		{
 			// This counts only direct children, each treated as an entry with a String attribute.
@@ -4549,7 +4549,7 @@ namespace TDLanguageWriter
 			return ReturnValue;
 		}
 		/// <summary>
-		/// Installiert neue Eintrge.
+		/// Installiert neue Einträge.
 		/// </summary>
 		private void XmlInstall()
 		{
@@ -4565,7 +4565,7 @@ namespace TDLanguageWriter
 			ToolGroup(Group_Language);
 		}
 		/// <summary>
-		/// Lscht alle Inhalt.
+		/// Löscht alle Inhalt.
 		/// </summary>
 		private void XmlEmpty()
 		{
@@ -4584,11 +4584,11 @@ namespace TDLanguageWriter
 		}
 		
 		/// <summary>
-		/// Ttigt Selection bei der Sprache.
+		/// Tätigt Selection bei der Sprache.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Status der Maustaste.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -4629,7 +4629,7 @@ namespace TDLanguageWriter
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
 		/// <param name="ColumnIndex">Index der Spalte.</param>
-		/// <param name="UserSort">Bestimmt ob ber Compare sortiert werden soll.</param>
+		/// <param name="UserSort">Bestimmt ob über Compare sortiert werden soll.</param>
 		private void ColumnLanguage_SortEvent(TDColumnControl Control,ref Boolean UserSort,Int32 ColumnIndex,List<TDRowItem> RowList)
 		{
 			switch (ColumnIndex)
@@ -4658,8 +4658,8 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Merker ob die Steuerungstaste unten ist.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
-		/// <param name="Count">Anzahl der ausgewhlten Elemente.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
+		/// <param name="Count">Anzahl der ausgewählten Elemente.</param>
 		private void ColumnLanguage_MultiSelectEvent(TDColumnControl Control,Boolean Down,MouseButtons Button,Int32 Count)
 		{
 			// A multi-select at language level empties the dependent columns, because they show
@@ -4675,7 +4675,7 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// Ruckwrts sortieren bei der Sprache.
+		/// Rückwärts sortieren bei der Sprache.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
@@ -4707,11 +4707,11 @@ namespace TDLanguageWriter
 			MyColumnLanguage.VisibleRow(MyColumnLanguage.RowSelectItem,TDVerticalAlignment.Middle);
 		}
 		/// <summary>
-		/// Schaltet die Besttigung einer Sprache.
+		/// Schaltet die Bestätigung einer Sprache.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Status der Maustaste.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -4732,11 +4732,11 @@ namespace TDLanguageWriter
 			SubItem.ImageIndex = SelectItem.IsAutomatic ? 1 : 0;
 		}
 		/// <summary>
-		/// Ttigt Selection an der Referenz.
+		/// Tätigt Selection an der Referenz.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Status der Maustaste.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -4764,7 +4764,7 @@ namespace TDLanguageWriter
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
 		/// <param name="ColumnIndex">Index der Spalte.</param>
-		/// <param name="UserSort">Bestimmt ob ber Compare sortiert werden soll.</param>
+		/// <param name="UserSort">Bestimmt ob über Compare sortiert werden soll.</param>
 		private void ColumnReferLanguage_SortEvent(TDColumnControl Control,ref Boolean UserSort,Int32 ColumnIndex,List<TDRowItem> RowList)
 		{
 			switch (ColumnIndex)
@@ -4793,8 +4793,8 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Merker ob die Steuerungstaste unten ist.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
-		/// <param name="Count">Anzahl der ausgewhlten Elemente.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
+		/// <param name="Count">Anzahl der ausgewählten Elemente.</param>
 		private void ColumnReferLanguage_MultiSelectEvent(TDColumnControl Control,Boolean Down,MouseButtons Button,Int32 Count)
 		{
 			if (!Down)
@@ -4808,7 +4808,7 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// Ruckwrts sortieren bei der Referenz.
+		/// Rückwärts sortieren bei der Referenz.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
@@ -4822,11 +4822,11 @@ namespace TDLanguageWriter
 			MyColumnReference.VisibleRow(MyColumnReference.RowSelectItem,TDVerticalAlignment.Middle);
 		}
 		/// <summary>
-		/// Ttigt Selection bei der Bibliothek.
+		/// Tätigt Selection bei der Bibliothek.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Status der Maustaste.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -4855,7 +4855,7 @@ namespace TDLanguageWriter
 					return;
 				}
 			}
-			// Modulliste lschen
+			// Modulliste löschen
 			ColumnModuleClear(true);
 			ColumnValueClear(true);
 			if (MyGroupIndex == Group_Library)
@@ -4871,7 +4871,7 @@ namespace TDLanguageWriter
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
 		/// <param name="ColumnIndex">Index der Spalte.</param>
-		/// <param name="UserSort">Bestimmt ob ber Compare sortiert werden soll.</param>
+		/// <param name="UserSort">Bestimmt ob über Compare sortiert werden soll.</param>
 		private void ColumnDll_SortEvent(TDColumnControl Control,ref Boolean UserSort,Int32 ColumnIndex,List<TDRowItem> RowList)
 		{
 			switch (ColumnIndex)
@@ -4896,8 +4896,8 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Merker ob die Steuerungstaste unten ist.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
-		/// <param name="Count">Anzahl der ausgewhlten Elemente.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
+		/// <param name="Count">Anzahl der ausgewählten Elemente.</param>
 		private void ColumnDll_MultiSelectEvent(TDColumnControl Control,Boolean Down,MouseButtons Button,Int32 Count)
 		{
 			if (!Down)
@@ -4910,7 +4910,7 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// Ruckwrts sortieren bei der Bibliothek.
+		/// Rückwärts sortieren bei der Bibliothek.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
@@ -4946,11 +4946,11 @@ namespace TDLanguageWriter
 			MyColumnDll.VisibleRow(MyColumnDll.RowSelectItem,TDVerticalAlignment.Middle);
 		}
 		/// <summary>
-		/// Ttigt Selection bei der Bibliothek.
+		/// Tätigt Selection bei der Bibliothek.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Status der Maustaste.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -4980,7 +4980,7 @@ namespace TDLanguageWriter
 					return;
 				}
 			}
-			// Modulliste lschen
+			// Modulliste löschen
 			ColumnValueClear(true);
 			if (MyGroupIndex == Group_Module)
 			{
@@ -4995,7 +4995,7 @@ namespace TDLanguageWriter
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
 		/// <param name="ColumnIndex">Index der Spalte.</param>
-		/// <param name="UserSort">Bestimmt ob ber Compare sortiert werden soll.</param>
+		/// <param name="UserSort">Bestimmt ob über Compare sortiert werden soll.</param>
 		private void ColumnModule_SortEvent(TDColumnControl Control,ref Boolean UserSort,Int32 ColumnIndex,List<TDRowItem> RowList)
 		{
 			switch (ColumnIndex)
@@ -5020,8 +5020,8 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Merker ob die Steuerungstaste unten ist.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
-		/// <param name="Count">Anzahl der ausgewhlten Elemente.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
+		/// <param name="Count">Anzahl der ausgewählten Elemente.</param>
 		private void ColumnModule_MultiSelectEvent(TDColumnControl Control,Boolean Down,MouseButtons Button,Int32 Count)
 		{
 			if (!Down)
@@ -5033,7 +5033,7 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// Ruckwrts sortieren bei der Bibliothek.
+		/// Rückwärts sortieren bei der Bibliothek.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
@@ -5068,11 +5068,11 @@ namespace TDLanguageWriter
 		}
 
 		/// <summary>
-		/// Ttigt Selection bei der Wert.
+		/// Tätigt Selection bei der Wert.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Status der Maustaste.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -5096,7 +5096,7 @@ namespace TDLanguageWriter
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
 		/// <param name="ColumnIndex">Index der Spalte.</param>
-		/// <param name="UserSort">Bestimmt ob ber Compare sortiert werden soll.</param>
+		/// <param name="UserSort">Bestimmt ob über Compare sortiert werden soll.</param>
 		private void ColumnValue_SortEvent(TDColumnControl Control,ref Boolean UserSort,Int32 ColumnIndex,List<TDRowItem> RowList)
 		{
 			switch (ColumnIndex)
@@ -5125,8 +5125,8 @@ namespace TDLanguageWriter
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Down">Merker ob die Steuerungstaste unten ist.</param>
-		/// <param name="Button">Durch Maus gedrckte Taste.</param>
-		/// <param name="Count">Anzahl der ausgewhlten Elemente.</param>
+		/// <param name="Button">Durch Maus gedrückte Taste.</param>
+		/// <param name="Count">Anzahl der ausgewählten Elemente.</param>
 		private void ColumnValue_MultiSelectEvent(TDColumnControl Control,Boolean Down,MouseButtons Button,Int32 Count)
 		{
 			if (Down)
@@ -5141,7 +5141,7 @@ namespace TDLanguageWriter
 			ToolGroup(Group_Value);
 		}
 		/// <summary>
-		/// Ruckwrts sortieren bei der Wertespalte.
+		/// Rückwärts sortieren bei der Wertespalte.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="RowList">Die Zeileninformationen.</param>
@@ -5186,7 +5186,7 @@ namespace TDLanguageWriter
 		}
 		
 		/// <summary>
-		/// ruft beim ndern eines Eintrages auf.
+		/// ruft beim Ändern eines Eintrages auf.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
 		/// <param name="Args">Eingabeargumente.</param>
@@ -5204,11 +5204,11 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// ruft beim ndern eines Eintrages auf.
+		/// ruft beim Ändern eines Eintrages auf.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
-		/// <param name="Value">Der einzufgende Wert.</param>
-		/// <param name="Error">Bestimmt ob der Wert nicht eingefgt werden soll.</param>
+		/// <param name="Value">Der einzufügende Wert.</param>
+		/// <param name="Error">Bestimmt ob der Wert nicht eingefügt werden soll.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -5217,10 +5217,10 @@ namespace TDLanguageWriter
 		{
 		}
 		/// <summary>
-		/// ruft beim ndern eines Eintrages auf.
+		/// ruft beim Ändern eines Eintrages auf.
 		/// </summary>
 		/// <param name="Control">Zu zeichnender Bereich.</param>
-		/// <param name="Value">Der einzufgende Wert.</param>
+		/// <param name="Value">Der einzufügende Wert.</param>
 		/// <param name="RowIndex">Zeilennummer.</param>
 		/// <param name="RowItem">Zeileninformationen.</param>
 		/// <param name="SubIndex">Spaltennummer.</param>
@@ -5231,13 +5231,13 @@ namespace TDLanguageWriter
 			switch (SubIndex)
 			{
 				case ColumnValueIndexText:
-					// Nachindrucke oder wirkliche nderung?
+					// Nachindrucke oder wirkliche Änderung?
 					String Text = (String)Value;
 					// The other columns' counts change only when an entry moves between empty and
 					// filled, so they are refreshed just in that case.
 					if (SelectItem.Attribute.Value == String.Empty || Text == String.Empty)
 					{
-						// ndere auch den Zhler in den anderen Spalten
+						// Ändere auch den Zähler in den anderen Spalten
 						SelectItem.Attribute.Value = Text;
 						ColumnLanguageUpdateCount();
 						ColumnDllUpdateCount();
@@ -5271,7 +5271,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// ndert den Zwischenablagestyp.
+		/// Ändert den Zwischenablagestyp.
 		/// </summary>
 		private void MainControl_ClipboardEvent()
 		{
@@ -5305,14 +5305,14 @@ namespace TDLanguageWriter
 			UpdateTool();
 		}
 		/// <summary>
-		/// Schliet das Fenster.
+		/// Schließt das Fenster.
 		/// </summary>
 		private void MainControl_CloseEvent()
 		{
 			// Pfadspeicher
 			MySetting.SetString("OpenFilePath",MyOpenFilePath);
 			MySetting.SetString("OpenReferenceFilePath",MyOpenReferenceFilePath);
-			// Fenstergre
+			// Fenstergröße
 			MySetting.SetInt32("WindowWidth",MyWindow.Device.Width);
 			MySetting.SetInt32("WindowHeight",MyWindow.Device.Height);
 			// Spliter
@@ -5322,10 +5322,10 @@ namespace TDLanguageWriter
 			MySetting.SetDouble("SubSpliterFactorLast",MySpliteSub.SpliterFactorLast);
 		}
 		/// <summary>
-		/// Whlt die aktuellen Buttons.
+		/// Wählt die aktuellen Buttons.
 		/// </summary>
 		/// <param name="Down">Status der Taste.</param>
-		/// <param name="FieldType">Gedrckter Schaltflchentyp.</param>
+		/// <param name="FieldType">Gedrückter Schaltflächentyp.</param>
 		private void MainControl_ClickEvent(Boolean Down,TDWindowFieldType FieldType)
 		{
 			if (Down)
@@ -5339,7 +5339,7 @@ namespace TDLanguageWriter
 			TDHelpReaderWindow.ShowDialog("LanguageWriter","LanguageWriter.tdhr");
 		}
 		/// <summary>
-		/// ndert den Zustand der Schaltflchen.
+		/// Ändert den Zustand der Schaltflächen.
 		/// </summary>
 		/// <param name="Down">Status der Taste.</param>
 		/// <param name="Item">Schalter.</param>
@@ -5409,7 +5409,7 @@ namespace TDLanguageWriter
 			}
 		}
 		/// <summary>
-		/// <para>berarbeitet XML.</para>
+		/// <para>Überarbeitet XML.</para>
 		/// </summary>
 		/// <param name="Args">Steuerelement mit Grafik.</param>
 		private void SaveArgs_UpdateEvent(TDThumbnailSaveUpdate Args)
@@ -5420,7 +5420,7 @@ namespace TDLanguageWriter
 		
 		/// <summary>
 		/// <para>Installiert die Fensterinhalte.</para>
-		/// <para>XML - Dokument ffnen, wenn der Pfad stimmt.</para>
+		/// <para>XML - Dokument öffnen, wenn der Pfad stimmt.</para>
 		/// </summary>
 		/// <param name="Command">Die Konsolenargumente.</param>
 		public Boolean Install(TDCommandLine Command)
@@ -5462,7 +5462,7 @@ namespace TDLanguageWriter
 		{
 			TDGlobalSetting.LoadValues();
 			TDCommandLine TempCommand = new TDCommandLine();
-			// Wird nur ein Sprachenelement gewnscht?
+			// Wird nur ein Sprachenelement gewünscht?
 			if (TempCommand.GetValueString("MultiLanguage",null) == "Save")
 			{
 				TDMultiLanguage.SaveBeginXml("de,en","en");
@@ -5493,7 +5493,7 @@ namespace TDLanguageWriter
 					TDFileThumbnailLanguage.TwoLetterISOLanguageName = ISO;
 				}
 			}
-			// Prfe ob eine Hilfedatei angefordert wurde
+			// Prüfe ob eine Hilfedatei angefordert wurde
 			if (TempCommand.ContainsValue("Help"))
 			{
 				TDHelpMessageWindow HelpWindow = new TDHelpMessageWindow();
@@ -5515,11 +5515,11 @@ namespace TDLanguageWriter
 		}
 		
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen.
+		/// Vergleicht 2 LanguageItemRow über den Namen.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareLanguageName(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5545,11 +5545,11 @@ namespace TDLanguageWriter
 			return xItem.Name.CompareTo(yItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Buchstabenkrzel.
+		/// Vergleicht 2 LanguageItemRow über den Buchstabenkürzel.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareLanguageLetter(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5573,11 +5573,11 @@ namespace TDLanguageWriter
 			return xItem.Letter.CompareTo(yItem.Letter);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber die Anzahl.
+		/// Vergleicht 2 LanguageItemRow über die Anzahl.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareLanguageCount(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5606,11 +5606,11 @@ namespace TDLanguageWriter
 			return xItem.Count.CompareTo(yItem.Count);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen.
+		/// Vergleicht 2 LanguageItemRow über den Namen.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareDllName(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5634,11 +5634,11 @@ namespace TDLanguageWriter
 			return xItem.Name.CompareTo(yItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen ohne Sortierung.
+		/// Vergleicht 2 LanguageItemRow über den Namen ohne Sortierung.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareDllNameUnsort(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5664,11 +5664,11 @@ namespace TDLanguageWriter
 			return yItem.Name.CompareTo(xItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Buchstabenkrzel.
+		/// Vergleicht 2 LanguageItemRow über den Buchstabenkürzel.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareDllLetter(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5685,11 +5685,11 @@ namespace TDLanguageWriter
 			return xItem.Letter.CompareTo(yItem.Letter);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen.
+		/// Vergleicht 2 LanguageItemRow über den Namen.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareModuleName(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5713,11 +5713,11 @@ namespace TDLanguageWriter
 			return xItem.Name.CompareTo(yItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen ohne Sortierung.
+		/// Vergleicht 2 LanguageItemRow über den Namen ohne Sortierung.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareModuleNameUnsort(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5741,11 +5741,11 @@ namespace TDLanguageWriter
 			return yItem.Name.CompareTo(xItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Buchstabenkrzel.
+		/// Vergleicht 2 LanguageItemRow über den Buchstabenkürzel.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareModuleLetter(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5761,11 +5761,11 @@ namespace TDLanguageWriter
 			return xItem.Letter.CompareTo(yItem.Letter);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen.
+		/// Vergleicht 2 LanguageItemRow über den Namen.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareValueNumber(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5789,11 +5789,11 @@ namespace TDLanguageWriter
 			return xItem.Number.CompareTo(yItem.Number);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen.
+		/// Vergleicht 2 LanguageItemRow über den Namen.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareValueNumberUnsort(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5817,11 +5817,11 @@ namespace TDLanguageWriter
 			return yItem.Number.CompareTo(xItem.Number);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen.
+		/// Vergleicht 2 LanguageItemRow über den Namen.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareValueName(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5845,11 +5845,11 @@ namespace TDLanguageWriter
 			return xItem.Name.CompareTo(yItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Namen ohne Sortierung.
+		/// Vergleicht 2 LanguageItemRow über den Namen ohne Sortierung.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareValueNameUnsort(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5873,11 +5873,11 @@ namespace TDLanguageWriter
 			return yItem.Name.CompareTo(xItem.Name);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Buchstabenkrzel.
+		/// Vergleicht 2 LanguageItemRow über den Buchstabenkürzel.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareValueLetter(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
@@ -5895,11 +5895,11 @@ namespace TDLanguageWriter
 			return xItem.Letter.CompareTo(yItem.Letter);
 		}
 		/// <summary>
-		/// Vergleicht 2 LanguageItemRow ber den Buchstabenkrzel.
+		/// Vergleicht 2 LanguageItemRow über den Buchstabenkürzel.
 		/// </summary>
 		/// <param name="x">1. LanguageItemRow.</param>
 		/// <param name="y">2. LanguageItemRow.</param>
-		/// <returns>Gibt den Ergebniswert zurck.</returns>
+		/// <returns>Gibt den Ergebniswert zurück.</returns>
 		private static Int32 CompareValueLetterUnsort(TDRowItem x,TDRowItem y)
 		{
 			if (x == y)
