@@ -430,7 +430,8 @@ namespace TDLanguageWriter
             MySetting.SetString("TextBegin", TextBegin);
             MySetting.SetString("TextEnd", TextEnd);
 
-            // An empty string, not null, is stored when no export has been found in this session.
+            // An empty string, not null, is stored when no export has been found since the dialog
+            // was shown.
             MySetting.SetString("XmlFilePath", MyXmlFilePath == null ? string.Empty : MyXmlFilePath);
             // True only if an export was found and the box is checked.
             MySetting.SetBoolean("XmlFileOpen", MyCheckedExecute.Enabled && MyCheckedExecute.Checked);
